@@ -1,2 +1,0 @@
-// Replacement for the PHP runtime: placeholder until the runtime types land.
-namespace PHP.Core { }
