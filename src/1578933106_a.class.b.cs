@@ -4,6 +4,7 @@ using PHP.Library;
 using PHP.Core;
 using PHP.Core.Reflection;
 
+namespace a.@class.b;
 internal sealed class ScriptBootstrap
 {
 	internal ScriptBootstrap()

@@ -7,6 +7,7 @@ using PHP.Core;
 using PHP.Core.Reflection;
 using PHP.Library;
 
+namespace a.@class.b;
 public sealed partial class AjaxZoomPlugin : PhpObject
 {
     [EditorBrowsable(EditorBrowsableState.Never)]

@@ -1,7 +1,8 @@
+namespace a.@class.b;
 public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject
 {
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-    public sealed override object getJsonFileData(PHP.Core.ScriptContext context, object settings, [System.Runtime.InteropServices.Optional]
+    public object getJsonFileData(PHP.Core.ScriptContext context, object settings, [System.Runtime.InteropServices.Optional]
 object imageName, [System.Runtime.InteropServices.Optional]
 object forceReload)
     {
@@ -256,7 +257,7 @@ object forceReload)
     }
 
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-    public sealed override object getValueJsonFileData(PHP.Core.ScriptContext context, [System.Runtime.InteropServices.Optional] object imageName, [System.Runtime.InteropServices.Optional] object key)
+    public object getValueJsonFileData(PHP.Core.ScriptContext context, [System.Runtime.InteropServices.Optional] object imageName, [System.Runtime.InteropServices.Optional] object key)
     {
         if (imageName != PHP.Core.Arg.Default)
         {
@@ -339,7 +340,7 @@ object forceReload)
     }
 
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-    public sealed override object inArrayJsonFileData(PHP.Core.ScriptContext context, [System.Runtime.InteropServices.Optional] object imageName, [System.Runtime.InteropServices.Optional] object key, [System.Runtime.InteropServices.Optional] object value)
+    public object inArrayJsonFileData(PHP.Core.ScriptContext context, [System.Runtime.InteropServices.Optional] object imageName, [System.Runtime.InteropServices.Optional] object key, [System.Runtime.InteropServices.Optional] object value)
     {
         if (imageName != PHP.Core.Arg.Default)
         {

@@ -13,6 +13,7 @@ using PHP.Library;
 using P1 = System.Int32;
 using P2 = System.Object;
 
+namespace a.@class.b;
 #pragma warning disable 109
 
 	public sealed partial class AjaxZoomPlugin : PhpObject

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+namespace a.@class.b;
 public sealed partial class AjaxZoomPlugin : global::PHP.Core.PhpObject
 {
 	[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]

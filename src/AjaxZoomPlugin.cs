@@ -7,6 +7,7 @@ using System.Runtime.InteropServices;
 using PHP.Core;
 using PHP.Core.Reflection;
 
+namespace a.@class.b;
 [Serializable]
 [ImplementsType]
 public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject

@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using PHP.Core;
 using PHP.Core.Reflection;
 
+namespace a.@class.b;
 #region AjaxZoomPlugin
 
 public sealed partial class AjaxZoomPlugin : PhpObject

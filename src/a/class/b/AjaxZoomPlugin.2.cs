@@ -1,5 +1,6 @@
 namespace a.@class.b
 {
+	using CallSites = a.@class.b.CallSiteCache;
 	using System.ComponentModel;
 	using System.Runtime.CompilerServices;
 	

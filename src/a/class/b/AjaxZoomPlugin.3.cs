@@ -1,6 +1,7 @@
 #pragma warning disable 1591, 0126, 0162
 
 namespace a.@class.b {
+using CallSites = a.@class.b.CallSiteCache;
 
 public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 	#region Methods

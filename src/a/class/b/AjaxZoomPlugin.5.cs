@@ -8,8 +8,6 @@ namespace a.@class.b
 	/// <summary>
 	///  Represents PHP application class AjaxZoomPlugin as converted to C#.
 	/// </summary>
-	[Serializable]
-	[PHP.Core.ImplementsType()]
 	public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject
 	{
 		#region Routines
@@ -17,7 +15,7 @@ namespace a.@class.b
 		#region md5path
 
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-		public sealed override object md5path(PHP.Core.ScriptContext/*!*/ @__rtl__SC, object /*string*/ md5, [System.Runtime.InteropServices.Optional] object pathFlag)
+		public object md5path(PHP.Core.ScriptContext/*!*/ @__rtl__SC, object /*string*/ md5, [System.Runtime.InteropServices.Optional] object pathFlag)
 		{
 			md5 = PHP.Core.PhpVariable.Copy(md5, PHP.Core.CopyReason.PassedByCopy);
 			if (pathFlag == (object)PHP.Core.Arg.Default)
@@ -211,7 +209,7 @@ namespace a.@class.b
 		}
 
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-		public sealed override object getBackColor(PHP.Core.ScriptContext/*!*/ @__rtl__SC, object images, object /*string?*/ specifyImagePath)
+		public object getBackColor(PHP.Core.ScriptContext/*!*/ @__rtl__SC, object images, object /*string?*/ specifyImagePath)
 		{
 			PHP.Core.PhpReference __v_out = new PHP.Core.PhpReference() /*out*/;
 			PHP.Core.PhpReference __v_retVal = new PHP.Core.PhpReference() /*out*/;
@@ -330,7 +328,7 @@ namespace a.@class.b
 			object /*similar*/ similar = stack.PeekValue(2);
 			stack.RemoveFrame();
 			// return directly -> performance
-			return @this.zC(ctx, imgPath, similar);
+			return @this.ResolveThumbPath(ctx, imgPath, similar);
 		}
 		#endregion
 		#endregion

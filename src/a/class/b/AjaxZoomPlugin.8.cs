@@ -470,7 +470,7 @@ namespace a.@class.b
 			var versionInfo = new PhpArray(0, 2);
 			versionInfo.SetArrayItemExact("number", (object)@"5.3.11", 1619055980);
 			versionInfo.SetArrayItemExact("date", (object)@"2019-03-01", 1272578818);
-			this.@VersionInfo = new PhpSmartReference((object)versionInfo);
+			this.@version = new PhpSmartReference((object)versionInfo);
 		}
 	}
 }

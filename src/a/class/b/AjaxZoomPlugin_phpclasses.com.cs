@@ -30,7 +30,7 @@ public sealed partial class AjaxZoomPlugin : PhpObject	{
 	/// Declaration of a.@class.b.AjaxZoomPlugin.wtrHtml
 	/// </summary>
 	[EditorBrowsable(EditorBrowsableState.Never)]
-		sealed public override object/*!*/ wtrHtml(ScriptContext/*!*/ context,  object options,
+		public object/*!*/ wtrHtml(ScriptContext/*!*/ context,  object options,
 			[Optional]object returnScript)
 		{
 options = PhpVariable.Copy(options, CopyReason.PassedByCopy);

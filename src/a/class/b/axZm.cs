@@ -354,7 +354,7 @@ namespace a.@class.b
 
             if (Convert.ObjectToBoolean(showError))
             {
-                object header = PhpVariable.Copy(BuildErrorHeader(context, wrapScriptTag, "", false, licenceKey), CopyReason.ReturnedByCopy);
+                object header = PhpVariable.Copy(BuildLicenceScript(context, wrapScriptTag, "", false, licenceKey), CopyReason.ReturnedByCopy);
                 ScriptContext.Echo(header, context);
                 object title = "Error: License Key";
                 if (!PhpVariable.IsEmpty(errors) && valid)
