@@ -101,13 +101,12 @@ namespace a.@class.b {
 			return int.TryParse(digits, out int number) ? number : (object)double.Parse(digits, System.Globalization.CultureInfo.InvariantCulture);
 		}
 
-		// Creates each missing folder of base/sub (base included) with mode; flag changes nothing.
+		// Creates each missing folder of sub below base (base itself must exist) with mode; flag changes nothing.
 		private object mkDirPath(ScriptContext context, object basePath, object sub, object mode, object flag) {
-			string full = Convert.ObjectToString(this.NormalizeSlashes(context, Operators.Concat(new object[] { PhpVariable.Copy(basePath, CopyReason.PassedByCopy), "/", PhpVariable.Copy(sub, CopyReason.PassedByCopy) }), "remove"));
+			string path = Convert.ObjectToString(this.NormalizeSlashes(context, PhpVariable.Copy(basePath, CopyReason.PassedByCopy), "remove"));
 			int dirMode = Convert.ObjectToInteger(PhpVariable.Copy(mode, CopyReason.PassedByCopy));
-			string path = full.StartsWith("/") ? "/" : "";
-			foreach (string part in full.Split('/', System.StringSplitOptions.RemoveEmptyEntries)) {
-				path += (path.Length == 0 || path.EndsWith("/") ? "" : "/") + part;
+			foreach (string part in Convert.ObjectToString(PhpVariable.Copy(sub, CopyReason.PassedByCopy)).Replace('\\', '/').Split('/', System.StringSplitOptions.RemoveEmptyEntries)) {
+				path = path.Length == 0 ? part : path.TrimEnd('/') + "/" + part;
 				if (!PhpFile.IsDirectory(path)) {
 					if (!PhpDirectory.MakeDirectory(path, dirMode) && !PhpFile.IsDirectory(path)) {
 						return false;
