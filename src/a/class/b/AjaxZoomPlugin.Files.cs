@@ -143,21 +143,28 @@ namespace a.@class.b {
 				return false;
 			}
 			bool ok = true;
-			object handle = PhpDirectory.Open(path) ?? (object)false, entry;
-			while (!Operators.StrictEquality(false, entry = ReadDirectoryEntry(handle))) {
-				string name = Convert.ObjectToString(entry);
-				if (name == "." || name == "..") {
-					continue;
-				}
-				string full = path.EndsWith("/") ? path + name : path + "/" + name;
+			foreach (string full in DirectoryEntries(path)) {
 				// The folder is opened up before it is listed.
 				ok &= UnixFile.ChangeFileMode(full, fileMode);
 				if (PhpFile.IsDirectory(full)) {
 					ok &= Convert.ObjectToBoolean(this.chmodAllDir(context, full, fileMode));
 				}
 			}
-			CloseDirectory(handle);
 			return ok;
+		}
+
+		// Full paths of the entries of folder path (readdir order, without "." and "..").
+		private static System.Collections.Generic.List<string> DirectoryEntries(string path) {
+			var entries = new System.Collections.Generic.List<string>();
+			object handle = PhpDirectory.Open(path) ?? (object)false, entry;
+			while (!Operators.StrictEquality(false, entry = ReadDirectoryEntry(handle))) {
+				string name = Convert.ObjectToString(entry);
+				if (name != "." && name != "..") {
+					entries.Add(path.EndsWith("/") ? path + name : path + "/" + name);
+				}
+			}
+			CloseDirectory(handle);
+			return entries;
 		}
 
 		// Number of image files (see IsImageExtension) in folder and its subfolders.
@@ -168,20 +175,13 @@ namespace a.@class.b {
 				return 0;
 			}
 			int count = 0;
-			object handle = PhpDirectory.Open(path) ?? (object)false, entry;
-			while (!Operators.StrictEquality(false, entry = ReadDirectoryEntry(handle))) {
-				string name = Convert.ObjectToString(entry);
-				if (name == "." || name == "..") {
-					continue;
-				}
-				string full = path.EndsWith("/") ? path + name : path + "/" + name;
+			foreach (string full in DirectoryEntries(path)) {
 				if (PhpFile.IsDirectory(full)) {
 					count += Convert.ObjectToInteger(this.countAllDir(context, settings, full));
-				} else if (Convert.ObjectToBoolean(this.IsImageExtension(context, name))) {
+				} else if (Convert.ObjectToBoolean(this.IsImageExtension(context, full.Substring(full.LastIndexOf('/') + 1)))) {
 					count++;
 				}
 			}
-			CloseDirectory(handle);
 			return count;
 		}
 
