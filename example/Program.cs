@@ -1,6 +1,6 @@
 // Does the host's part of a PHP page for the compiled class: declares axZm, creates it (so __construct runs),
-// fills $_GET/$_SERVER from name=value arguments and calls one public method.
-// Usage: dotnet run --project example -- <method> [json-arg | @file.json]... [name=value]...
+// fills $_GET/$_SERVER from name=value arguments and calls public methods on that one object, in order.
+// Usage: dotnet run --project example -- <method> [json-arg | @file.json]... [+ <method> [json-arg]...]... [name=value]...
 // Upper-case names (HTTP_HOST=..., SERVER_ADDR=...) go to $_SERVER, all others to $_GET.
 using System;
 using System.Collections.Generic;
@@ -21,48 +21,51 @@ static class Program
         var context = new ScriptContext();
         var get = (PhpArray)context.AutoGlobals.Get.value;
         var server = (PhpArray)context.AutoGlobals.Server.value;
-        var rest = new List<string>();
+        var calls = new List<List<string>> { new List<string>() };
         foreach (string arg in args)
         {
             var m = Regex.Match(arg, "^([A-Za-z_][A-Za-z0-9_]*)=(.*)$", RegexOptions.Singleline);
-            if (!m.Success) rest.Add(arg);
+            if (arg == "+") calls.Add(new List<string>());
+            else if (!m.Success) calls[^1].Add(arg);
             else (Regex.IsMatch(m.Groups[1].Value, "^[A-Z0-9_]+$") ? server : get).SetArrayItem(m.Groups[1].Value, m.Groups[2].Value);
         }
-        if (rest.Count == 0)
+        if (calls.Any(rest => rest.Count == 0))
         {
-            Console.Error.WriteLine("usage: Example <method> [json-arg | @file.json]... [name=value]...");
+            Console.Error.WriteLine("usage: Example <method> [json-arg | @file.json]... [+ <method> [json-arg]...]... [name=value]...");
             return 2;
         }
-        MethodInfo method = Find(rest[0]);
-        if (method == null)
+        var unknown = calls.FirstOrDefault(rest => Find(rest[0]) == null);
+        if (unknown != null)
         {
-            Console.Error.WriteLine("no public method " + rest[0]);
+            Console.Error.WriteLine("no public method " + unknown[0]);
             return 2;
         }
-        ParameterInfo[] parameters = method.GetParameters();
-        var call = new object[parameters.Length];
-        call[0] = context;
-        for (int i = 1; i < parameters.Length; i++)
-            call[i] = i < rest.Count ? Decode(rest[i]) : parameters[i].IsOptional ? Arg.Default : null;
 
-        object result;
         try
         {
             ClassDeclarationScript.Run(context, new Dictionary<string, object>(), null, null, false);
             context.Stack.AddFrame();
             var type = Convert.StringToTypeDesc("axZm", ResolveTypeFlags.UseAutoload | ResolveTypeFlags.ThrowErrors, null, context, null, null);
             object zoom = Operators.New(type, null, context, null);
-            result = method.Invoke(zoom, BindingFlags.DoNotWrapExceptions, null, call, null);
+            foreach (var rest in calls)
+            {
+                MethodInfo method = Find(rest[0]);
+                ParameterInfo[] parameters = method.GetParameters();
+                var call = new object[parameters.Length];
+                call[0] = context;
+                for (int i = 1; i < parameters.Length; i++)
+                    call[i] = i < rest.Count ? Decode(rest[i]) : parameters[i].IsOptional ? Arg.Default : null;
+                object result = method.Invoke(zoom, BindingFlags.DoNotWrapExceptions, null, call, null);
+                context.Output.Flush();
+                Console.WriteLine(Json(result));
+            }
         }
         catch (ScriptDiedException e)
         {
             context.Output.Flush();
             Console.WriteLine();
             Console.WriteLine("died: " + Json(e.Status));
-            return 0;
         }
-        context.Output.Flush();
-        Console.WriteLine(Json(result));
         return 0;
     }
 
