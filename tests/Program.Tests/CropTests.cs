@@ -56,6 +56,7 @@ public sealed class CropTests : System.IDisposable
     [Theory]
     [InlineData("bad;name.jpg", "Source filename contains invalid characters: bad;name.jpg")]
     [InlineData("none.jpg", "Source filename does not exist: {pic}none.jpg")]
+    [InlineData("x'<b>\\x3c.jpg", "Source filename contains invalid characters: x&#039;&lt;b&gt;\\\\x3c.jpg")]
     public void ZoomReturnCropAlertsBadRequests(string image, string error)
     {
         Ask(image, 50, 40, 250, 190);
@@ -63,6 +64,19 @@ public sealed class CropTests : System.IDisposable
         Assert.Contains("zoomAlert(", js);
         Assert.Contains("<li>" + error.Replace("{pic}", pic), js);
         Assert.Empty(Directory.GetFiles(temp));
+    }
+
+    [Fact]
+    public void ZoomReturnCropDrawsACaptionBoxInWhiteWhenNoBoxColourIsSet()
+    {
+        Ask("shoe.jpg", 50, 40, 250, 190);
+        var zoom = Config(true);
+        var config = (PhpArray)zoom["config"];
+        config["text"] = true;
+        config["fontDir"] = "/usr/share/fonts/truetype/dejavu/";
+        config["txt"] = L(A("fontFile", "DejaVuSans.ttf", "fontSize", 12, "fontText", "Hi", "fontBox", true, "fontBoxPadding", 6, "fontColor", A("R", 255, "G", 255, "B", 255), "fontGravity", L("Center")));
+        string name = Regex.Match(S(f.Az.zoomReturnCrop(f.Ctx, zoom)), "zoom_[0-9a-z]{6}\\.jpg").Value;
+        Assert.Equal("1", Run("convert", $"\"{temp + name}\" -format %[fx:minima.intensity>0.9] info:"));
     }
 
     [Fact]

@@ -132,6 +132,8 @@ public sealed class JsonDataTests : System.IDisposable
         Update("fileName", "a.jpg", "key", "list", "value", "x", "isArr", true);
         var d = Update("fileName", "a.jpg", "key", "list", "value", "y", "isArr", true);
         Assert.Equal(new object[] { "x", "y" }, ((PhpArray)At(d, "list")).Values);
+        d = Update("fileName", "a.jpg", "key", "list", "value", "x", "unset", true);
+        Assert.Equal(new object[] { "y" }, ((PhpArray)At(d, "list")).Values);
 
         Update("fileName", "a.jpg", "key", "opts", "value", A("a", 1));
         d = Update("fileName", "a.jpg", "key", "opts", "value", A("a", 9));

@@ -16,6 +16,14 @@ namespace PHP.Library
             return false;
         }
 
+        public static object Search(object needle, PhpArray haystack)
+        {
+            if (haystack == null) { PhpException.Warning("array_search(): Wrong datatype for second argument"); return false; }
+            needle = PhpVariable.Dereference(needle);
+            foreach (var kv in haystack) if (PhpComparer.CompareEq(needle, PhpVariable.Dereference(kv.Value))) return kv.Key;
+            return false;
+        }
+
         public static object Key(IPhpEnumerable array)
         {
             if (array == null) return null;

@@ -88,6 +88,24 @@ namespace PHP.Library
             return r;
         }
 
+        // htmlspecialchars(): & < > always, " unless ENT_NOQUOTES (0), ' with ENT_QUOTES (3).
+        public static string HtmlSpecialChars(string str, int quoteStyle)
+        {
+            var sb = new StringBuilder();
+            foreach (char c in str ?? "")
+                sb.Append(c == '&' ? "&amp;" : c == '<' ? "&lt;" : c == '>' ? "&gt;" : c == '"' && (quoteStyle & 2) != 0 ? "&quot;" : c == '\'' && (quoteStyle & 1) != 0 ? "&#039;" : c.ToString());
+            return sb.ToString();
+        }
+
+        // addslashes(): a backslash before ' " and \, NUL as \0.
+        public static string AddSlashes(string str)
+        {
+            var sb = new StringBuilder();
+            foreach (char c in str ?? "")
+                sb.Append(c == '\0' ? "\\0" : c == '\'' || c == '"' || c == '\\' ? "\\" + c : c.ToString());
+            return sb.ToString();
+        }
+
         public static string StripTags(string str)
         {
             var s = str ?? ""; var sb = new StringBuilder();

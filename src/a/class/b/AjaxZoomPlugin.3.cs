@@ -205,9 +205,8 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 				{
 					keyIsArray = false;
 				}
-				// The in_array check tests whether value occurs among the elements. The removal
-				// that follows, however, uses value as an index, so it removes the element whose
-				// key equals value.
+				// The in_array check tests whether value occurs among the elements; the removal
+				// then drops the first element equal to value, found by array_search.
 				if (keyIsArray)
 				{
 					object searchedValue = value;
@@ -227,7 +226,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 					if (found)
 					{
 						field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false);
-						PHP.Core.Operators.UnsetItem(PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSites.hm.Target.Invoke(CallSites.hm, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key, PHP.Core.Operators.GetItemKinds.Get), value);
+						PHP.Core.Operators.UnsetItem(PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSites.hm.Target.Invoke(CallSites.hm, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key, PHP.Core.Operators.GetItemKinds.Get), PHP.Library.PhpArrays.Search(searchedValue, keyArray));
 					}
 				}
 				else

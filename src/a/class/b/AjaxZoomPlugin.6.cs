@@ -140,7 +140,7 @@ namespace a.@class.b {
 									}
 								} else if ( PhpFile.Exists(Convert.ObjectToString(zipFile)) && !PhpFile.Exists(Convert.ObjectToString(Operators.Concat(tilesDir, @"/0-0-0.jpg"))) && !PhpFile.IsDirectory(Convert.ObjectToString(Operators.Concat(tilesDir, @"/TileGroup0"))) && !Convert.ObjectToBoolean(PhpStrings.Stristr(Convert.ObjectToString(context.GetConstantValue(@"PHP_OS", null)), @"linux") ?? (object)(false)) ) {
 									if ( Convert.ObjectToBoolean(Operators.GetItemExact(Operators.GetItemExact(zoom, (object)("config"), Operators.GetItemKinds.Get, -739161696), (object)("errors"), Operators.GetItemKinds.Get, 102879635)) ) {
-										message = Operators.Concat(new object[] { @"Can not open a Zip file on ", context.GetConstantValue(@"PHP_OS", null), @" (not implemented). Please unzip all the contens of $zipFile into ", tilesDir });
+										message = Operators.Concat(new object[] { @"Can not open a Zip file on ", context.GetConstantValue(@"PHP_OS", null), @" (not implemented). Please unzip all the contens of ", zipFile, @" into ", tilesDir });
 										if ( PhpVariables.IsBool(output) ) {
 											output = @"";
 										}

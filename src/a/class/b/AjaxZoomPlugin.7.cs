@@ -320,14 +320,14 @@ namespace a.@class.b {
 						IDictionaryEnumerator errorEnumerator = errorList.GetForeachEnumerator(false, false, TypeDesc);
 						while (errorEnumerator.MoveNext()) {
 							Operators.SetVariable(context, locals, "def8ce4b16b22b58894aa86c421e8759df3", errorEnumerator.Value);
-							temp = Operators.Concat(new object[]{ "<li>", Operators.GetVariable(context, locals, "def8ce4b16b22b58894aa86c421e8759df3"), "</li>" });
+							temp = Operators.Concat(new object[]{ "<li>", PHP.Library.PhpStrings.HtmlSpecialChars(Convert.ObjectToString(Operators.GetVariable(context, locals, "def8ce4b16b22b58894aa86c421e8759df3")), /* ENT_QUOTES */ 3), "</li>" });
 							Operators.SetVariable(context, locals, "def1cb251ec0d568de6a929b520c4aed8d1", Operators.Append(Operators.GetVariable(context, locals, "def1cb251ec0d568de6a929b520c4aed8d1"), temp));
 						}
 					}
 
 					Operators.SetVariable(context, locals, "def1cb251ec0d568de6a929b520c4aed8d1", Operators.Concat(new object[]{ "<ul>", Operators.GetVariable(context, locals, "def1cb251ec0d568de6a929b520c4aed8d1"), "</ul>" }));
 					Operators.SetVariable(context, locals, "de9d87b5122c170674da6a1c4d496c9cd14", PHP.Core.PhpVariable.Copy(this.BuildLicenceScript(context, Operators.GetVariable(context, locals, "defb6044d975cff498a7604c2b646c4035d"), "", false, Operators.GetItemExact(Operators.GetItemExact(Operators.GetVariable(context, locals, "defc9333b63a21332bf88ddc0247c05d60f"), "config", Operators.GetItemKinds.Get, -739161696), "licenceKey", Operators.GetItemKinds.Get, 621312468)), PHP.Core.CopyReason.PassedByCopy));
-					Operators.SetVariable(context, locals, "def7ed21143076d0cca420653d4345baa2f", Operators.Concat(new object[]{ "setTimeout(function(){jQuery.fn.axZm.zoomAlert('", Operators.GetVariable(context, locals, "def1cb251ec0d568de6a929b520c4aed8d1"), "','", Operators.GetVariable(context, locals, "defd5d3db1765287eef77d7927cc956f50a"), "',false);},1000);" }));
+					Operators.SetVariable(context, locals, "def7ed21143076d0cca420653d4345baa2f", Operators.Concat(new object[]{ "setTimeout(function(){jQuery.fn.axZm.zoomAlert('", PHP.Library.PhpStrings.AddSlashes(Convert.ObjectToString(Operators.GetVariable(context, locals, "def1cb251ec0d568de6a929b520c4aed8d1"))), "','", Operators.GetVariable(context, locals, "defd5d3db1765287eef77d7927cc956f50a"), "',false);},1000);" }));
 					if (Convert.ObjectToBoolean(Operators.GetVariable(context, locals, "defb6044d975cff498a7604c2b646c4035d"))) {
 						Operators.SetVariable(context, locals, "def91c7ec8d1c8bb75e853f70fee324a43b", Operators.Concat(new object[]{ "<script type=\"text/javascript\">", Operators.GetVariable(context, locals, "defdfcc8543a0c1211e665c53c48dff44e9"), " ", Operators.GetVariable(context, locals, "de9d87b5122c170674da6a1c4d496c9cd14"), " ", Operators.GetVariable(context, locals, "def7ed21143076d0cca420653d4345baa2f"), "</script>" }));
 						Operators.SetVariable(context, locals, "deff85f07b4585cce70e6e3bd3407bfa7fb", Operators.Concat(new object[]{ "<script type=\"text/javascript\">", Operators.GetVariable(context, locals, "defdfcc8543a0c1211e665c53c48dff44e9"), " ", Operators.GetVariable(context, locals, "de9d87b5122c170674da6a1c4d496c9cd14"), "</script>" }));
