@@ -1,199 +1,363 @@
-namespace a.@class.b;
+#pragma warning disable 109
 
-using System.Collections;
+using System;
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using PHP.Core;
-using PHP.Library;
+using PHP.Core.Reflection;
 
-public sealed partial class AjaxZoomPlugin : PhpObject {
-    [EditorBrowsable(EditorBrowsableState.Never)]
-    public object checkConfig(ScriptContext context, object zoom) {
-        zoom = PhpVariable.Copy(zoom, CopyReason.PassedByCopy);
-        object serverKey;
-        object host;
-        // Host matching runs only when config.licenses is a non-empty array; otherwise no licence
-        // fields are copied and the later licence checks see whatever config already holds.
-        if (Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.QuietGet, -739161696), "licenses", Operators.GetItemKinds.Isset, 1030328266) != null && PhpVariables.IsArray(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "licenses", Operators.GetItemKinds.Get, 1030328266)) && !PhpVariable.IsEmpty(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.QuietGet, -739161696), "licenses", Operators.GetItemKinds.Empty, 1030328266))) {
-            PhpArray serverKeys = new PhpArray(3, 0);
-            serverKeys.AddToEnd("HTTP_HOST");
-            serverKeys.AddToEnd("SERVER_NAME");
-            serverKeys.AddToEnd("SERVER_ADDR");
-            // Every server key is tried in turn with no break, so if several of them match a
-            // licence entry, the last match wins. For example, a SERVER_ADDR entry overrides an
-            // HTTP_HOST entry.
-            IDictionaryEnumerator enumerator = ((IPhpEnumerable)serverKeys).GetForeachEnumerator(true, false, TypeDesc);
-            while (enumerator.MoveNext()) {
-                serverKey = enumerator.Value;
-                host = PhpVariable.Copy(Operators.GetItem(context.AutoGlobals.Server.value, serverKey, Operators.GetItemKinds.Get), CopyReason.Assigned);
-                if (PhpComparer.CompareEq((object)PhpStrings.Substring(host, 0, 4) ?? false, "www.")) {
-                    host = (object)PhpStrings.Substring(host, 4) ?? false;
-                }
+namespace a.@class.b;
+[Serializable]
+[ImplementsType]
+public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject
+{
+	#region Runtime Fields
 
-                // The matched entry must itself be a non-empty array. A scalar or empty entry for
-                // this host is skipped rather than read.
-                if (Operators.GetItem(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.QuietGet, -739161696), "licenses", Operators.GetItemKinds.QuietGet, 1030328266), host, Operators.GetItemKinds.Isset) != null && PhpVariables.IsArray(Operators.GetItem(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "licenses", Operators.GetItemKinds.Get, 1030328266), host, Operators.GetItemKinds.Get)) && !PhpVariable.IsEmpty(Operators.GetItem(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.QuietGet, -739161696), "licenses", Operators.GetItemKinds.QuietGet, 1030328266), host, Operators.GetItemKinds.Empty))) {
-                    // licenceType and licenceKey are copied unconditionally once an entry matches,
-                    // so a missing field there overwrites any existing config value with the read
-                    // result.
-                    Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("licenceType", PhpVariable.Copy(Operators.GetItemExact(Operators.GetItem(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "licenses", Operators.GetItemKinds.Get, 1030328266), host, Operators.GetItemKinds.Get), "licenceType", Operators.GetItemKinds.Get, -894529934), CopyReason.Assigned), -894529934);
-                    Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("licenceKey", PhpVariable.Copy(Operators.GetItemExact(Operators.GetItem(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "licenses", Operators.GetItemKinds.Get, 1030328266), host, Operators.GetItemKinds.Get), "licenceKey", Operators.GetItemKinds.Get, 621312468), CopyReason.Assigned), 621312468);
-                    // The optional fields error200, error300, iff, ift and iftw are copied only
-                    // when present and of non-zero string length. An empty string never replaces a
-                    // value already set in config.
-                    if (Operators.GetItemExact(Operators.GetItem(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.QuietGet, -739161696), "licenses", Operators.GetItemKinds.QuietGet, 1030328266), host, Operators.GetItemKinds.QuietGet), "error200", Operators.GetItemKinds.Isset, -444650895) != null && Convert.ObjectToBoolean(PhpStrings.Length(Operators.GetItemExact(Operators.GetItem(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "licenses", Operators.GetItemKinds.Get, 1030328266), host, Operators.GetItemKinds.Get), "error200", Operators.GetItemKinds.Get, -444650895)))) {
-                        Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("error200", PhpVariable.Copy(Operators.GetItemExact(Operators.GetItem(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "licenses", Operators.GetItemKinds.Get, 1030328266), host, Operators.GetItemKinds.Get), "error200", Operators.GetItemKinds.Get, -444650895), CopyReason.Assigned), -444650895);
-                    }
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public PHP.Core.PhpReference DataReference;
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public PHP.Core.PhpReference ConfigOption01;
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public PHP.Core.PhpReference ConfigOption02;
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public PHP.Core.PhpReference ConfigOption03;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption04;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption05;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference errorReportingLevel;
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	PHP.Core.PhpReference ConfigOption06;
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	PHP.Core.PhpReference ConfigOption07;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption08;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption09;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption10;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption11;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption12;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption13;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption14;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption15;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption16;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption17;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption18;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption19;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption20;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption21;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption22;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption23;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption24;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption25;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption26;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption27;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption28;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption29;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption30;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption31;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption32;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption33;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference ConfigOption34;
+	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
+	PHP.Core.PhpReference version;
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public new readonly static PHP.Core.Reflection.PhpTypeDesc TypeDesc;
+	static DRoutineDesc RoutineDesc001, ConvertTilesRoutine, RoutineDesc003, RoutineDesc004, DemoNoticeRoutineDesc, RoutineDesc006, RoutineDesc007, LicenseLimitsRoutine, ResizeRoutine, LicenceTextRoutineDesc, ImageRoutine, RoutineDesc012, GetBackColorDesc, RemoveDirRoutine, ImageColorAtDesc, DemoAlertRoutine, RoutineDesc017, ActivationTextRoutineDesc, RoutineDesc019, RoutineDesc020, RoutineDesc021, ResolveThumbPathDesc, RoutineDesc023, RoutineDesc024, RoutineDesc025, RoutineDesc026, RoutineDesc027, RoutineDesc028, RoutineDesc029, RoutineDesc030, RoutineDesc031, PlacementRoutine, RoutineDesc033, RoutineDesc034, RoutineDesc035, RoutineDesc036, OffsetRoutine, RoutineDesc038, RoutineDesc039, RoutineDesc040, RoutineDesc041, RoutineDesc042, RoutineDesc043, RoutineDesc044, RoutineDesc045, RoutineDesc046, RoutineDesc047, ExtraRoutine, RoutineDesc049, RoutineDesc050, RoutineDesc051, RoutineDesc052, RoutineDesc053, RoutineDesc054, RoutineDesc055, RoutineDesc056, RoutineDesc057, RoutineDesc058, RoutineDesc059, RoutineDesc060, AlertRoutine, RoutineDesc062, RoutineDesc063, RoutineDesc064, RoutineDesc065, RoutineDesc066, RoutineDesc067, RoutineDesc068, RoutineDesc069, RoutineDesc070, RoutineDesc071, RoutineDesc072, RoutineDesc073, RoutineDesc074, RoutineDesc075, RoutineDesc076, RoutineDesc077, RoutineDesc078, RoutineDesc079, RoutineDesc080, RoutineDesc081, RoutineDesc082, RoutineDesc083, RoutineDesc084, RoutineDesc085, RoutineDesc086, RoutineDesc087, RoutineDesc088, RoutineDesc089, RoutineDesc090, RoutineDesc091, RoutineDesc092, RoutineDesc093, RoutineDesc094, RoutineDesc095, RoutineDesc096, RoutineDesc097, RoutineDesc098, RoutineDesc099, RoutineDesc100, RoutineDesc101, RoutineDesc102, RoutineDesc103, RoutineDesc104, RoutineDesc105, RoutineDesc106, RoutineDesc107, RoutineDesc108, RoutineDesc109, RoutineDesc110, RoutineDesc111, RoutineDesc112, RoutineDesc113, RoutineDesc114, RoutineDesc115, RoutineDesc116, RoutineDesc117, RoutineDesc118, RoutineDesc119, RoutineDesc120, RoutineDesc121, RoutineDesc122, RoutineDesc123, RoutineDesc124, RoutineDesc125, RoutineDesc126, RoutineDesc127, RoutineDesc128, RoutineDesc129, RoutineDesc130, RoutineDesc131, RoutineDesc132, RoutineDesc133, RoutineDesc134, RoutineDesc135, RoutineDesc136, RoutineDesc137, RoutineDesc138, RoutineDesc139, RoutineDesc140, RoutineDesc141, RoutineDesc142, RoutineDesc143, RoutineDesc144, RoutineDesc145, RoutineDesc146, RoutineDesc147, RoutineDesc148, RoutineDesc149, RoutineDesc150, RoutineDesc151, RoutineDesc152, RoutineDesc153, RoutineDesc154, RoutineDesc155, RoutineDesc156, RoutineDesc157, RoutineDesc158, CacheRoutine, RoutineDesc160, RoutineDesc161, RoutineDesc162, RoutineDesc163;
+	#endregion
 
-                    if (Operators.GetItemExact(Operators.GetItem(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.QuietGet, -739161696), "licenses", Operators.GetItemKinds.QuietGet, 1030328266), host, Operators.GetItemKinds.QuietGet), "error300", Operators.GetItemKinds.Isset, -444585359) != null && Convert.ObjectToBoolean(PhpStrings.Length(Operators.GetItemExact(Operators.GetItem(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "licenses", Operators.GetItemKinds.Get, 1030328266), host, Operators.GetItemKinds.Get), "error300", Operators.GetItemKinds.Get, -444585359)))) {
-                        Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("error300", PhpVariable.Copy(Operators.GetItemExact(Operators.GetItem(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "licenses", Operators.GetItemKinds.Get, 1030328266), host, Operators.GetItemKinds.Get), "error300", Operators.GetItemKinds.Get, -444585359), CopyReason.Assigned), -444585359);
-                    }
+	#region Instance Methods
 
-                    if (Operators.GetItemExact(Operators.GetItem(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.QuietGet, -739161696), "licenses", Operators.GetItemKinds.QuietGet, 1030328266), host, Operators.GetItemKinds.QuietGet), "iff", Operators.GetItemKinds.Isset, 133445107) != null && Convert.ObjectToBoolean(PhpStrings.Length(Operators.GetItemExact(Operators.GetItem(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "licenses", Operators.GetItemKinds.Get, 1030328266), host, Operators.GetItemKinds.Get), "iff", Operators.GetItemKinds.Get, 133445107)))) {
-                        Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("iff", PhpVariable.Copy(Operators.GetItemExact(Operators.GetItem(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "licenses", Operators.GetItemKinds.Get, 1030328266), host, Operators.GetItemKinds.Get), "iff", Operators.GetItemKinds.Get, 133445107), CopyReason.Assigned), 133445107);
-                    }
+	[SpecialName]
+	public static object __construct(object instance, PHP.Core.PhpStack stack)
+	{
+		stack.CalleeName = "__construct";
+		AjaxZoomPlugin plugin = (AjaxZoomPlugin)instance;
+		PHP.Core.ScriptContext context = stack.Context;
+		stack.RemoveFrame();
+		return plugin.__construct(context);
+	}
 
-                    if (Operators.GetItemExact(Operators.GetItem(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.QuietGet, -739161696), "licenses", Operators.GetItemKinds.QuietGet, 1030328266), host, Operators.GetItemKinds.QuietGet), "ift", Operators.GetItemKinds.Isset, -1741815027) != null && Convert.ObjectToBoolean(PhpStrings.Length(Operators.GetItemExact(Operators.GetItem(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "licenses", Operators.GetItemKinds.Get, 1030328266), host, Operators.GetItemKinds.Get), "ift", Operators.GetItemKinds.Get, -1741815027)))) {
-                        Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("ift", PhpVariable.Copy(Operators.GetItemExact(Operators.GetItem(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "licenses", Operators.GetItemKinds.Get, 1030328266), host, Operators.GetItemKinds.Get), "ift", Operators.GetItemKinds.Get, -1741815027), CopyReason.Assigned), -1741815027);
-                    }
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public object __construct(PHP.Core.ScriptContext context)
+	{
+		// The error-reporting level comes from the instance field and is applied before image
+		// formats are registered. Any warnings raised during registration therefore follow that
+		// level. Reordering these two lines changes which notices appear.
+		PHP.Library.PhpIni.ErrorReporting(((PHP.Core.Convert.ObjectToInteger(PHP.Core.Operators.GetObjectFieldDirect(this, errorReportingLevel, "def7118e0d4a034bd39c149dc954b60439f", TypeDesc, false)))));
+		this.RegisterImageFormats(context);
+		return null;
+	}
 
-                    if (Operators.GetItemExact(Operators.GetItem(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.QuietGet, -739161696), "licenses", Operators.GetItemKinds.QuietGet, 1030328266), host, Operators.GetItemKinds.QuietGet), "iftw", Operators.GetItemKinds.Isset, -346356979) != null && Convert.ObjectToBoolean(PhpStrings.Length(Operators.GetItemExact(Operators.GetItem(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "licenses", Operators.GetItemKinds.Get, 1030328266), host, Operators.GetItemKinds.Get), "iftw", Operators.GetItemKinds.Get, -346356979)))) {
-                        Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("iftw", PhpVariable.Copy(Operators.GetItemExact(Operators.GetItem(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "licenses", Operators.GetItemKinds.Get, 1030328266), host, Operators.GetItemKinds.Get), "iftw", Operators.GetItemKinds.Get, -346356979), CopyReason.Assigned), -346356979);
-                    }
-                }
-            }
-        }
+	[SpecialName]
+	public static object __get(object instance, PHP.Core.PhpStack stack)
+	{
+		stack.CalleeName = "__get";
+		AjaxZoomPlugin plugin = (AjaxZoomPlugin)instance;
+		PHP.Core.ScriptContext context = stack.Context;
+		object name = stack.PeekValue(1);
+		stack.RemoveFrame();
+		return plugin.__get(context, name);
+	}
 
-        // Dialogs, warnings and errors are all turned off when config asks for it, or when the
-        // query string merely contains getFiles or disableAllMsg. Only presence is tested, so
-        // "?disableAllMsg=0" still silences everything.
-        if (Convert.ObjectToBoolean(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "disableAllMsg", Operators.GetItemKinds.Get, -1541105813)) || Operators.GetItemExact(context.AutoGlobals.Get.value, "getFiles", Operators.GetItemKinds.Isset, 519176155) != null || Operators.GetItemExact(context.AutoGlobals.Get.value, "disableAllMsg", Operators.GetItemKinds.Isset, -1541105813) != null) {
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("cTimeCompareDialog", false, -568282408);
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("firstImageDialog", false, -106171110);
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("galleryDialog", false, 1260819906);
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("pyrDialog", false, -860649224);
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("gPyramidDialog", false, -201651328);
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("warnings", false, -176871317);
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("errors", false, 102879635);
-        }
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public object __get(PHP.Core.ScriptContext context, object name)
+	{
+		object result;
+		result = (bool)(false);
+		return result;
+	}
 
-        // imgFileOpt is made an empty array when unset, so the merge below always has an array to
-        // merge onto.
-        if (Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.QuietGet, -739161696), "imgFileOpt", Operators.GetItemKinds.Isset, 1429689129) == null) {
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("imgFileOpt", new PhpArray(0, 0), 1429689129);
-        }
+	[SpecialName]
+	public static object __toString(object instance, PHP.Core.PhpStack stack)
+	{
+		stack.CalleeName = "__toString";
+		AjaxZoomPlugin plugin = (AjaxZoomPlugin)instance;
+		PHP.Core.ScriptContext context = stack.Context;
+		stack.RemoveFrame();
+		return plugin.__toString(context);
+	}
 
-        // These defaults sit first in the merge, so any option the caller supplied with the same
-        // string key replaces them and the caller's extra keys are kept.
-        PhpArray defaultFileOptions = new PhpArray(0, 8);
-        defaultFileOptions.SetArrayItemExact("noMakeFirstImage", false, -1411172279);
-        defaultFileOptions.SetArrayItemExact("noMakeMapImage", false, 7371825);
-        defaultFileOptions.SetArrayItemExact("noMakeAllThumbs", false, -746094204);
-        defaultFileOptions.SetArrayItemExact("noMakeZoomTiles", false, 946686981);
-        defaultFileOptions.SetArrayItemExact("noMakeGpyramid", false, -771610606);
-        defaultFileOptions.SetArrayItemExact("sameAspectRatio", false, 1997448877);
-        defaultFileOptions.SetArrayItemExact("sameSize", false, 981707067);
-        defaultFileOptions.SetArrayItemExact("getFileSize", false, 1061742336);
-        object fileOptions = Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "imgFileOpt", Operators.GetItemKinds.Get, 1429689129);
-        PhpArray fileOptionsArray = fileOptions as PhpArray;
-        PhpArray mergedFileOptions;
-        // A non-array imgFileOpt, such as a string, raises the same warning array_merge would and
-        // leaves mergedFileOptions null, which is then stored back in place of the option list.
-        if (fileOptions != null && fileOptionsArray == null) {
-            PhpException.InvalidImplicitCast(fileOptions, "array", "array_merge");
-            mergedFileOptions = null;
-        }
-        else {
-            mergedFileOptions = PhpArrays.Merge(new PhpArray[] { defaultFileOptions, fileOptionsArray });
-        }
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public object __toString(PHP.Core.ScriptContext context)
+	{
+		object result;
+		result = (bool)(false);
+		return result;
+	}
 
-        Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("imgFileOpt", PhpVariable.Copy(mergedFileOptions, CopyReason.ReturnedByCopy), 1429689129);
-        if (Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.QuietGet, -739161696), "simpleMode", Operators.GetItemKinds.Isset, -1170002696) == null) {
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("simpleMode", false, -1170002696);
-        }
+	[SpecialName]
+	public static object getVersion(object instance, PHP.Core.PhpStack stack)
+	{
+		stack.CalleeName = "getVersion";
+		AjaxZoomPlugin plugin = (AjaxZoomPlugin)instance;
+		PHP.Core.ScriptContext context = stack.Context;
+		stack.RemoveFrame();
+		return plugin.getVersion(context);
+	}
 
-        // pyrByPass starts as a copy of simpleMode, which was just defaulted to false, so it is
-        // never unset here. It may hold an integer rather than a boolean, and that matters for
-        // pyrTiles below.
-        Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("pyrByPass", PhpVariable.Copy(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "simpleMode", Operators.GetItemKinds.Get, -1170002696), CopyReason.Assigned), 777006339);
-        // A simple licence always forces the bypass on and re-enables zoom tile creation, even if
-        // the caller had set noMakeZoomTiles.
-        if (Convert.ObjectToBoolean(PhpVariable.Copy(IsSimpleLicence(context, zoom), CopyReason.ReturnedByCopy))) {
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("pyrByPass", true, 777006339);
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.EnsureItemIsArray("imgFileOpt")?.SetArrayItemExact("noMakeZoomTiles", false, 946686981);
-        }
-        else if (Convert.ObjectToBoolean(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "pyrByPass", Operators.GetItemKinds.Get, 777006339)) && !Convert.ObjectToBoolean(PhpVariable.Copy(IsLicenceTypeAllowed(context, zoom), CopyReason.ReturnedByCopy))) {
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("pyrByPass", false, 777006339);
-        }
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public object getVersion(PHP.Core.ScriptContext context)
+	{
+		object result;
+		// Returns the version field as stored, without conversion.
+		result = (object)(PHP.Core.Operators.GetObjectFieldDirect(this, version, "def2af72f100c356273d46284f6fd1dfc08", TypeDesc, false));
+		return result;
+	}
 
-        if (Convert.ObjectToBoolean(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "pyrByPass", Operators.GetItemKinds.Get, 777006339))) {
-            // An integer pyrByPass is passed through as the pyrTiles value only with an unlimited
-            // licence. For example, pyrByPass = 3 gives pyrTiles = 3 there, but any other licence
-            // gets plain true.
-            if (PhpVariables.IsInt(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "pyrByPass", Operators.GetItemKinds.Get, 777006339)) && Convert.ObjectToBoolean(PhpVariable.Copy(IsUnlimitedLicence(context, zoom), CopyReason.ReturnedByCopy))) {
-                Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("pyrTiles", Convert.ObjectToInteger(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "pyrByPass", Operators.GetItemKinds.Get, 777006339)), -1433780150);
-            }
-            else {
-                Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("pyrTiles", true, -1433780150);
-            }
-        }
+	[SpecialName]
+	public static object SetHost(object instance, PHP.Core.PhpStack stack)
+	{
+		stack.CalleeName = "setAxZmH";
+		AjaxZoomPlugin plugin = (AjaxZoomPlugin)instance;
+		PHP.Core.ScriptContext context = stack.Context;
+		object host = stack.PeekValue(1);
+		// Arguments are read from the frame before RemoveFrame, which discards them; PeekValue
+		// indexes start at 1.
+		stack.RemoveFrame();
+		return plugin.SetHost(context, host);
+	}
 
-        // This must follow the pyrTiles step: whenever pyrTiles is truthy, gPyramid is switched
-        // off, whether pyrTiles came from this method or from the caller.
-        if (Convert.ObjectToBoolean(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "pyrTiles", Operators.GetItemKinds.Get, -1433780150))) {
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("gPyramid", false, 1309984168);
-        }
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public object SetHost(PHP.Core.ScriptContext context, object host)
+	{
+		// Both copies keep value semantics: later changes to the caller's variable do not reach
+		// the stored axZmH field.
+		host = PHP.Core.PhpVariable.Copy(host, PHP.Core.CopyReason.Assigned);
+		PHP.Core.Operators.SetObjectFieldDirect(PHP.Core.PhpVariable.Copy(host, PHP.Core.CopyReason.Unknown), this, (this).DataReference, "axZmH", TypeDesc);
+		return null;
+	}
 
-        // One iMagick switch sets all three pyramid programs to "IM" and overrides any separate
-        // per-program choice.
-        if (Convert.ObjectToBoolean(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "iMagick", Operators.GetItemKinds.Get, -187737088))) {
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("im", true, -840058937);
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("pyrProg", "IM", -354211429);
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("gPyramidProg", "IM", 1239660265);
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("pyrStitchProg", "IM", -956299970);
-        }
+	[SpecialName]
+	public static object strstrArray(object instance, PHP.Core.PhpStack stack)
+	{
+		stack.CalleeName = "strstrArray";
+		AjaxZoomPlugin plugin = (AjaxZoomPlugin)instance;
+		PHP.Core.ScriptContext context = stack.Context;
+		object needles = stack.PeekValue(1);
+		object haystack = stack.PeekValue(2);
+		stack.RemoveFrame();
+		return plugin.strstrArray(context, needles, haystack);
+	}
 
-        // Without pyrLoadTiles, all fullscreen controls are switched off. Only when tiles load can
-        // zoomLogInfo be swapped for level-only logging, and only if zoomLogInfoDisabled is
-        // strictly false; a null or 0 does not count.
-        if (!Convert.ObjectToBoolean(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "pyrLoadTiles", Operators.GetItemKinds.Get, -65281423))) {
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("fullScreenEnable", false, -975447434);
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("fullScreenNaviButton", false, -1705869584);
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("fullScreenCornerButton", false, 1827838268);
-        }
-        else if (Operators.StrictEquality(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "zoomLogInfoDisabled", Operators.GetItemKinds.Get, 87856123), false) && Convert.ObjectToBoolean(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "zoomLogInfo", Operators.GetItemKinds.Get, -1291651153))) {
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("zoomLogInfo", false, -1291651153);
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("zoomLogJustLevel", true, 634018332);
-        }
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public object strstrArray(PHP.Core.ScriptContext context, object needles, object haystack)
+	{
+		object result;
+		object needle;
+		needles = PHP.Core.PhpVariable.Copy(needles, PHP.Core.CopyReason.Assigned);
+		haystack = PHP.Core.PhpVariable.Copy(haystack, PHP.Core.CopyReason.Assigned);
+		if ((PHP.Core.PhpVariable.IsEmpty(needles)) || !PHP.Core.Convert.ObjectToBoolean((haystack)))
+		{
+			result = (bool)(false);
+			return result;
+		}
+		PHP.Core.IPhpEnumerable needleList = needles as PHP.Core.IPhpEnumerable;
+		if (needleList == null) PHP.Core.PhpException.InvalidForeachArgument();
+		else
+		{
+			System.Collections.IDictionaryEnumerator enumerator = needleList.GetForeachEnumerator(true, false, TypeDesc);
+			while (enumerator.MoveNext())
+			{
+				needle = enumerator.Value;
+				// Strstr yields the rest of the haystack from the first match, or false; null is
+				// mapped to false. That rest then goes through PHP truthiness, so a match whose
+				// rest is exactly "0" counts as no match.
+				if ((PHP.Core.Convert.ObjectToBoolean((PHP.Library.PhpStrings.Strstr(PHP.Core.Convert.ObjectToString((haystack)), needle) as object ?? (object)false))))
+				{
+					result = (bool)(true);
+					return result;
+				}
+			}
+		}
+		result = (bool)(false);
+		return result;
+	}
 
-        // A non-empty stepPicDim array gets a step 0 built from picX, picY and initPicQual, which
-        // overwrites any caller-supplied index 0. A missing, empty or non-array value is replaced
-        // by an empty array.
-        if (Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.QuietGet, -739161696), "stepPicDim", Operators.GetItemKinds.Isset, 23386664) != null && PhpVariables.IsArray(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "stepPicDim", Operators.GetItemKinds.Get, 23386664)) && !PhpVariable.IsEmpty(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.QuietGet, -739161696), "stepPicDim", Operators.GetItemKinds.Empty, 23386664))) {
-            PhpArray firstStep = new PhpArray(0, 3);
-            firstStep.SetArrayItemExact("w", PhpVariable.Copy(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "picX", Operators.GetItemKinds.Get, 180541483), CopyReason.Assigned), -842352695);
-            firstStep.SetArrayItemExact("h", PhpVariable.Copy(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "picY", Operators.GetItemKinds.Get, 2136856619), CopyReason.Assigned), -842352696);
-            firstStep.SetArrayItemExact("q", PhpVariable.Copy(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "initPicQual", Operators.GetItemKinds.Get, 617529873), CopyReason.Assigned), -842352689);
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.EnsureItemIsArray("stepPicDim")?.SetArrayItem(0, firstStep);
-            object stepPicDim = Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "stepPicDim", Operators.GetItemKinds.Get, 23386664);
-            PhpArray stepPicDimArray = stepPicDim as PhpArray;
-            if (stepPicDim != null && stepPicDimArray == null) {
-                PhpException.InvalidImplicitCast(stepPicDim, "array", "ksort");
-            }
-            else {
-                // After the key sort, step 0 comes first whatever order the caller's integer keys
-                // were given in. For example, keys 2, 0, 1 end up as 0, 1, 2.
-                PhpArrays.KeySort(stepPicDimArray);
-            }
-        }
-        else {
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("stepPicDim", new PhpArray(0, 0), 23386664);
-        }
+	[SpecialName]
+	public static object strstrRegexArray(object instance, PHP.Core.PhpStack stack)
+	{
+		stack.CalleeName = "strstrRegexArray";
+		AjaxZoomPlugin plugin = (AjaxZoomPlugin)instance;
+		PHP.Core.ScriptContext context = stack.Context;
+		object needles = stack.PeekValue(1);
+		object haystack = stack.PeekValue(2);
+		stack.RemoveFrame();
+		return plugin.strstrRegexArray(context, needles, haystack);
+	}
 
-        // Under a demo licence zoom is always re-enabled, whatever disableZoom was set to.
-        if (Convert.ObjectToBoolean(PhpVariable.Copy(IsDemoLicence(context, zoom), CopyReason.ReturnedByCopy))) {
-            Operators.EnsureVariableIsArray(ref zoom)?.EnsureItemIsArray("config")?.SetArrayItemExact("disableZoom", false, -27831524);
-        }
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public object strstrRegexArray(PHP.Core.ScriptContext context, object needles, object haystack)
+	{
+		object result;
+		object needle;
+		needles = PHP.Core.PhpVariable.Copy(needles, PHP.Core.CopyReason.Assigned);
+		haystack = PHP.Core.PhpVariable.Copy(haystack, PHP.Core.CopyReason.Assigned);
+		if ((PHP.Core.PhpVariable.IsEmpty(needles)) || !PHP.Core.Convert.ObjectToBoolean((haystack)))
+		{
+			result = (object)(false);
+			return result;
+		}
+		PHP.Core.IPhpEnumerable needleList = needles as PHP.Core.IPhpEnumerable;
+		if (needleList == null) PHP.Core.PhpException.InvalidForeachArgument();
+		else
+		{
+			System.Collections.IDictionaryEnumerator enumerator = needleList.GetForeachEnumerator(true, false, TypeDesc);
+			while (enumerator.MoveNext())
+			{
+				needle = enumerator.Value;
+				if ((PHP.Core.Convert.ObjectToBoolean((PHP.Library.PhpStrings.Strstr(PHP.Core.Convert.ObjectToString((needle)), (object)("/")) as object ?? (object)false))))
+				{
+					// The trial match against an empty subject only checks that the pattern
+					// compiles. Reporting is switched off so a malformed pattern raises no
+					// warning. It is switched back on right after, before the real match, so
+					// errors from that match are still reported.
+					context.DisableErrorReporting();
+					int patternCheck = PHP.Library.PerlRegExp.Match(needle, (object)(""));
+					// Match returns -1 on a pattern error. It is mapped to false here so the
+					// strict comparison below tells an invalid pattern apart from a valid one that
+					// matched nothing (0).
+					object patternValid = patternCheck == -1 ? (object)false : (object)patternCheck;
+					context.EnableErrorReporting();
+					if (!PHP.Core.Operators.StrictEquality(patternValid, false))
+					{
+						// The pattern already compiled above, so -1 is not expected here. A result
+						// of 0 moves on to the next needle.
+						int matchCount = PHP.Library.PerlRegExp.Match(needle, haystack);
+						object matched = matchCount == -1 ? (object)false : (object)matchCount;
+						// Strict equality with 1: a single-match call gives 0 or 1, and only 1
+						// means the haystack matched.
+						if ((PHP.Core.Operators.StrictEquality(matched, 1)))
+						{
+							result = (object)(true);
+							return result;
+						}
+					}
+					else
+					{
+						// Fallback for a needle that has "/" but is not a valid pattern: it is
+						// searched literally.
+						if ((PHP.Core.Convert.ObjectToBoolean((PHP.Library.PhpStrings.Strstr(PHP.Core.Convert.ObjectToString((haystack)), needle) as object ?? (object)false))))
+						{
+							result = (object)(true);
+							return result;
+						}
+					}
+				}
+				else
+				{
+					// Needles without "/" are never treated as patterns.
+					if ((PHP.Core.Convert.ObjectToBoolean((PHP.Library.PhpStrings.Strstr(PHP.Core.Convert.ObjectToString((haystack)), needle) as object ?? (object)false))))
+					{
+						result = (object)(true);
+						return result;
+					}
+				}
+			}
+		}
+		result = (object)(false);
+		return result;
+	}
 
-        return zoom;
-    }
+	[SpecialName]
+	public static object fileExists(object instance, PHP.Core.PhpStack stack)
+	{
+		stack.CalleeName = "fileExists";
+		AjaxZoomPlugin plugin = (AjaxZoomPlugin)instance;
+		PHP.Core.ScriptContext context = stack.Context;
+		object source = stack.PeekValue(1);
+		object path = stack.PeekValue(2);
+		// options is optional; when the caller omits it, PeekValueOptional supplies the default.
+		object options = stack.PeekValueOptional(3);
+		stack.RemoveFrame();
+		return plugin.fileExists(context, source, path, options);
+	}
+
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public object fileExists(PHP.Core.ScriptContext context, object source, object path, [Optional]object options)
+	{
+		object result;
+		path = PHP.Core.PhpVariable.Copy(path, PHP.Core.CopyReason.Assigned);
+		result = (object)(PHP.Library.PhpFile.Exists(PHP.Core.Convert.ObjectToString((path))));
+		return result;
+	}
+
+	[SpecialName]
+	public static object checkConfig(object instance, PHP.Core.PhpStack stack)
+	{
+		stack.CalleeName = "checkConfig";
+		AjaxZoomPlugin plugin = (AjaxZoomPlugin)instance;
+		PHP.Core.ScriptContext context = stack.Context;
+		object config = stack.PeekValue(1);
+		stack.RemoveFrame();
+		return plugin.checkConfig(context, config);
+	}
+	#endregion
 }
