@@ -20,19 +20,19 @@ namespace a.@class.b
 		public static object @getDirTree(object @instance, PhpStack/*!*/ @stack)
 		{
 			@stack.CalleeName = @"getDirTree";
-			AjaxZoomPlugin/*!*/ @this = (AjaxZoomPlugin)@instance;
-			ScriptContext/*!*/ @__v = @stack.Context;
+			AjaxZoomPlugin/*!*/ plugin = (AjaxZoomPlugin)@instance;
+			ScriptContext/*!*/ context = @stack.Context;
 			object/*!!*/ @dir = @stack.PeekValueOptional(1);
 			object/*!!*/ @openTag = @stack.PeekValueOptional(2);
 			object/*!!*/ @arrSkipDir = @stack.PeekValueOptional(3);
 			object/*!!*/ @key = @stack.PeekValueOptional(4);
 			object/*!!*/ @level = @stack.PeekValueOptional(5);
 			@stack.RemoveFrame();
-			return @this.@getDirTree(@__v, @dir, @openTag, @arrSkipDir, @key, @level);
+			return plugin.@getDirTree(context, @dir, @openTag, @arrSkipDir, @key, @level);
 		}  
 		
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-		public object/*!*/ @getDirTree(ScriptContext/*!*/ @__v, [Optional] object/*!!*/ @dir, [Optional] object/*!!*/ @openTag, [Optional] object/*!!*/ @arrSkipDir, [Optional] object/*!!*/ @key, [Optional] object/*!!*/ @level)
+		public object/*!*/ @getDirTree(ScriptContext/*!*/ context, [Optional] object/*!!*/ @dir, [Optional] object/*!!*/ @openTag, [Optional] object/*!!*/ @arrSkipDir, [Optional] object/*!!*/ @key, [Optional] object/*!!*/ @level)
 		{
 			PHP.Core.PhpArray @newtagOption;
 			// Defaults: dir "" (the openTag folder itself), openTag "./", no extra skips, key 1
@@ -80,28 +80,25 @@ namespace a.@class.b
 			}
 			object/*!!*/ @newtagArr = (new PHP.Core.PhpArray(0, 0));
 			object/*!!*/ @result = (new PHP.Core.PhpArray(0, 0));
-			var tmp0 = new PHP.Core.PhpArray(4, 0);
-			tmp0.Add(@".");
-			tmp0.Add(@"..");
-			tmp0.Add(@"cgi-bin");
-			tmp0.Add(@"__MACOSX");
 			// These names are always skipped, on top of whatever arrSkipDir holds.
-			PHP.Core.PhpArray @skipDir = tmp0;
+			PHP.Core.PhpArray @skipDir = new PHP.Core.PhpArray(4, 0);
+			@skipDir.Add(@".");
+			@skipDir.Add(@"..");
+			@skipDir.Add(@"cgi-bin");
+			@skipDir.Add(@"__MACOSX");
 			object @scount, @elem, @filePath, @scount2, @file2Path;
 			// Slashes are normalized with "remove" on openTag and on openTag+dir so joining them
 			// yields one path string for the glob calls.
-			@openTag = PhpVariable.Copy(this.@NormalizeSlashes(@__v, (object)@openTag, (object)"remove"), CopyReason.Assigned);
-			object/*!!*/ @subdir = PhpVariable.Copy(this.@NormalizeSlashes(@__v, (object)Operators.Concat((object)@openTag, (object)@dir), (object)"remove"), CopyReason.Assigned);
+			@openTag = PhpVariable.Copy(this.@NormalizeSlashes(context, (object)@openTag, (object)"remove"), CopyReason.Assigned);
+			object/*!!*/ @subdir = PhpVariable.Copy(this.@NormalizeSlashes(context, (object)Operators.Concat((object)@openTag, (object)@dir), (object)"remove"), CopyReason.Assigned);
 			// Returns false, not an empty array, when openTag plus dir is not a directory, so
 			// callers must tell false apart from "no subfolders". Recursive calls hit this only if
 			// a listed folder vanished between glob and recursion.
 			if (!PhpFile.@IsDirectory(PHP.Core.Convert.ObjectToString(@subdir)))
 			{
-				var tmp1 = false;
-				return tmp1;
+				return false;
 			}
-			var tmp2 = 0;
-			@scount = tmp2;
+			@scount = 0;
 			// Only the top call (level 1) adds the HOME entry for the start folder, with level 0
 			// and dir as its path. Nested calls start at level 2 and never add it.
 			if (PhpComparer.CompareEq(@level, 1))
@@ -131,28 +128,27 @@ namespace a.@class.b
 					@newtagOption?.SetArrayItemExact(@"DIR_KEY", (object)@"HOME", 2033684300);
 				}
 			}
-			PHP.Core.IPhpEnumerable/*!*/ p4;
+			PHP.Core.IPhpEnumerable/*!*/ folders;
 
 			// OnlyDir limits the listing to folders, so files never become entries.
-			if ((p4 = (object)PHP.Library.PhpGlob.@Glob(PHP.Core.Convert.ObjectToString((object)Operators.Concat((object)@subdir, (object)@"/*")), PHP.Library.PhpGlob.GlobOptions.OnlyDir) as PHP.Core.IPhpEnumerable) == null)
+			if ((folders = (object)PHP.Library.PhpGlob.@Glob(PHP.Core.Convert.ObjectToString((object)Operators.Concat((object)@subdir, (object)@"/*")), PHP.Library.PhpGlob.GlobOptions.OnlyDir) as PHP.Core.IPhpEnumerable) == null)
 			{
 				PhpException.InvalidForeachArgument();
 			}
 			else
 			{
-				System.Collections.IDictionaryEnumerator e4 = p4.GetForeachEnumerator(false, false, (PHP.Core.Reflection.DTypeDesc)TypeDesc);
-				while (e4.MoveNext())
+				System.Collections.IDictionaryEnumerator folderEnumerator = folders.GetForeachEnumerator(false, false, (PHP.Core.Reflection.DTypeDesc)TypeDesc);
+				while (folderEnumerator.MoveNext())
 				{
-					@filePath = e4.Value;
+					@filePath = folderEnumerator.Value;
 					// glob returns full paths; only the last segment after "/" is kept as the
 					// folder name.
-					@filePath = PhpVariable.Copy(this.@GetTextAfterLast(@__v, (object)"/", (object)PhpVariable.Copy(this.@NormalizeSlashes(@__v, @filePath, (object)"remove"), CopyReason.Assigned)), CopyReason.Assigned);
-					var tmp3 = @filePath;
+					@filePath = PhpVariable.Copy(this.@GetTextAfterLast(context, (object)"/", (object)PhpVariable.Copy(this.@NormalizeSlashes(context, @filePath, (object)"remove"), CopyReason.Assigned)), CopyReason.Assigned);
 					// A name is dropped when it is one of the fixed system names or when
 					// strstrRegexArray finds it in the caller's skip list. The same two tests are
 					// applied to grandchildren below, so DIR_SUB counts only folders that will
 					// actually appear.
-					if (!PHP.Library.PhpArrays.InArray(tmp3, @skipDir) && !PHP.Core.Convert.ObjectToBoolean((object)PhpVariable.Copy(this.@strstrRegexArray(@__v, @arrSkipDir, @filePath), CopyReason.Assigned)))
+					if (!PHP.Library.PhpArrays.InArray(@filePath, @skipDir) && !PHP.Core.Convert.ObjectToBoolean((object)PhpVariable.Copy(this.@strstrRegexArray(context, @arrSkipDir, @filePath), CopyReason.Assigned)))
 					{
 						@scount = Operators.Increment(@scount);
 						// Keys are parent key, "_" and a 1-based counter of kept folders, e.g.
@@ -170,7 +166,7 @@ namespace a.@class.b
 						{
 							@newtagOption = @newtagOption.EnsureItemIsArray(@elem);
 							@newtagOption?.SetArrayItemExact(@"DIR_PATH", (object)PhpVariable.Copy(
-																					this.@NormalizeSlashes(@__v, (object)Operators.Concat((object)@dir, (object)@"/", (object)@filePath), (object)"remove"), CopyReason.Assigned), -1261264028);
+																					this.@NormalizeSlashes(context, (object)Operators.Concat((object)@dir, (object)@"/", (object)@filePath), (object)"remove"), CopyReason.Assigned), -1261264028);
 						}
 						@newtagOption = Operators.EnsureVariableIsArray(ref @newtagArr);
 						if (@newtagOption != null)
@@ -196,22 +192,21 @@ namespace a.@class.b
 						// DIR_SUB counts the visible subfolders one level down only; it does not
 						// count deeper descendants.
 						@scount2 = 0;
-						PHP.Core.IPhpEnumerable/*!*/ p5;
+						PHP.Core.IPhpEnumerable/*!*/ subfolders;
 						// This second glob is a cheap count of the child's own subfolders, made
 						// before recursing into that child.
-						if ((p5 = (object)PHP.Library.PhpGlob.@Glob(PHP.Core.Convert.ObjectToString((object)Operators.Concat((object)@subdir, @"/", (object)@filePath, @"/*")), PHP.Library.PhpGlob.GlobOptions.OnlyDir) as PHP.Core.IPhpEnumerable) == null)
+						if ((subfolders = (object)PHP.Library.PhpGlob.@Glob(PHP.Core.Convert.ObjectToString((object)Operators.Concat((object)@subdir, @"/", (object)@filePath, @"/*")), PHP.Library.PhpGlob.GlobOptions.OnlyDir) as PHP.Core.IPhpEnumerable) == null)
 						{
 							PhpException.InvalidForeachArgument();
 						}
 						else
 						{
-							System.Collections.IDictionaryEnumerator e5 = p5.GetForeachEnumerator(false, false, (PHP.Core.Reflection.DTypeDesc)TypeDesc);
-							while (e5.MoveNext())
+							System.Collections.IDictionaryEnumerator subfolderEnumerator = subfolders.GetForeachEnumerator(false, false, (PHP.Core.Reflection.DTypeDesc)TypeDesc);
+							while (subfolderEnumerator.MoveNext())
 							{
-								@file2Path = e5.Value;
-								@file2Path = PhpVariable.Copy(this.@GetTextAfterLast(@__v, (object)"/", (object)PhpVariable.Copy(this.@NormalizeSlashes(@__v, @file2Path, (object)"remove"), CopyReason.Assigned)), CopyReason.Assigned);
-								var tmp4 = @file2Path;
-								if (!PHP.Library.PhpArrays.InArray(tmp4, @skipDir) && !PHP.Core.Convert.ObjectToBoolean((object)PhpVariable.Copy(this.@strstrRegexArray(@__v, @arrSkipDir, @file2Path), CopyReason.Assigned)))
+								@file2Path = subfolderEnumerator.Value;
+								@file2Path = PhpVariable.Copy(this.@GetTextAfterLast(context, (object)"/", (object)PhpVariable.Copy(this.@NormalizeSlashes(context, @file2Path, (object)"remove"), CopyReason.Assigned)), CopyReason.Assigned);
+								if (!PHP.Library.PhpArrays.InArray(@file2Path, @skipDir) && !PHP.Core.Convert.ObjectToBoolean((object)PhpVariable.Copy(this.@strstrRegexArray(context, @arrSkipDir, @file2Path), CopyReason.Assigned)))
 								{
 									@scount2 = Operators.Increment(@scount2);
 								}
@@ -227,21 +222,21 @@ namespace a.@class.b
 						// child of "1_2" gets keys like "1_2_1", "1_2_2", and the keys encode the
 						// path through the tree. Example: with default key 1, the second kept
 						// folder of the first top folder is "1_1_2".
-						@result = PhpVariable.Copy(this.@getDirTree(@__v, (object)PhpVariable.Copy(this.@NormalizeSlashes(@__v, (object)Operators.Concat((object)@dir, @"/", (object)@filePath), (object)"remove"), CopyReason.Assigned), @openTag, @arrSkipDir, @elem, (object)Operators.Add(@level, 1)), CopyReason.Assigned);
+						@result = PhpVariable.Copy(this.@getDirTree(context, (object)PhpVariable.Copy(this.@NormalizeSlashes(context, (object)Operators.Concat((object)@dir, @"/", (object)@filePath), (object)"remove"), CopyReason.Assigned), @openTag, @arrSkipDir, @elem, (object)Operators.Add(@level, 1)), CopyReason.Assigned);
 						// An empty or false result adds nothing. Otherwise the children are merged
 						// after the current entries, so the flat array lists each folder right
 						// before its descendants, which dirOptions relies on for its order.
 						if (!PhpVariable.IsEmpty(@result))
 						{
 							PHP.Core.PhpArray mergedArr = null;
-							var tmp5 = @newtagArr as PHP.Core.PhpArray;
-							var tmp6 = @result as PHP.Core.PhpArray;
-							if (@newtagArr != null && tmp5 == null)
+							var newtagArray = @newtagArr as PHP.Core.PhpArray;
+							var resultArray = @result as PHP.Core.PhpArray;
+							if (@newtagArr != null && newtagArray == null)
 								PhpException.InvalidImplicitCast(@newtagArr, "array", "array_merge");
-							else if (@result != null && tmp6 == null)
+							else if (@result != null && resultArray == null)
 								PhpException.InvalidImplicitCast(@result, "array", "array_merge");
 							else
-								mergedArr = PHP.Library.PhpArrays.Merge(tmp5, tmp6);
+								mergedArr = PHP.Library.PhpArrays.Merge(newtagArray, resultArray);
 							@newtagArr = (PhpArray)(object)PhpVariable.Copy((object)mergedArr, CopyReason.Assigned);
 						}
 					}
@@ -258,20 +253,19 @@ namespace a.@class.b
 					@newtagOption?.SetArrayItemExact(@"DIR_SUB", (object)PhpVariable.Copy(@scount, CopyReason.Unknown), 824879287);
 				}
 			}
-			var tmp7 = @newtagArr;
-			return tmp7;
+			return @newtagArr;
 		}
 		 
 		[System.Runtime.CompilerServices.SpecialName]
 		public static object @dirOptions(object @instance, PhpStack/*!*/ @stack)
 		{
 			@stack.CalleeName = @"dirOptions";
-			AjaxZoomPlugin/*!*/ @this = (AjaxZoomPlugin)@instance;
-			ScriptContext/*!*/ @__v = @stack.Context;
+			AjaxZoomPlugin/*!*/ plugin = (AjaxZoomPlugin)@instance;
+			ScriptContext/*!*/ context = @stack.Context;
 			object/*!!*/ @arr = @stack.PeekValueOptional(1);
 			object/*!!*/ @selected = @stack.PeekValueOptional(2);
 			@stack.RemoveFrame();
-			return @this.@dirOptions(@__v, @arr, @selected);
+			return plugin.@dirOptions(context, @arr, @selected);
 		}  
 		
 		/// <summary>
@@ -279,7 +273,7 @@ namespace a.@class.b
 		/// a non-array or empty input.
 		/// </summary>
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-		public object/*!*/ @dirOptions(ScriptContext/*!*/ @__v, [Optional] object/*!!*/ @arr, [Optional] object/*!!*/ @selected)
+		public object/*!*/ @dirOptions(ScriptContext/*!*/ context, [Optional] object/*!!*/ @arr, [Optional] object/*!!*/ @selected)
 		{
 			if (!(@arr != Arg.Default))
 			{
@@ -302,18 +296,18 @@ namespace a.@class.b
 			string @addSel;
 			if (PHP.Library.PhpVariables.IsArray(@arr) && !(PhpVariable.IsEmpty(@arr)))
 			{
-				PHP.Core.IPhpEnumerable/*!*/ p0;
-				if ((p0 = @arr as PHP.Core.IPhpEnumerable) == null)
+				PHP.Core.IPhpEnumerable/*!*/ entries;
+				if ((entries = @arr as PHP.Core.IPhpEnumerable) == null)
 				{
 					PhpException.InvalidForeachArgument();
 				}
 				else
 				{
-					System.Collections.IDictionaryEnumerator e0 = p0.GetForeachEnumerator(true, false, (PHP.Core.Reflection.DTypeDesc)TypeDesc);
-					while (e0.MoveNext())
+					System.Collections.IDictionaryEnumerator entryEnumerator = entries.GetForeachEnumerator(true, false, (PHP.Core.Reflection.DTypeDesc)TypeDesc);
+					while (entryEnumerator.MoveNext())
 					{
-						@v = e0.Value;
-						@k = e0.Key;
+						@v = entryEnumerator.Value;
+						@k = entryEnumerator.Key;
 						// Level 0 (HOME) gets no indent. Level n gets 4*(n-1) non-breaking spaces
 						// plus a branch glyph, e.g. level 3 gives 8 spaces.
 						if (!PhpComparer.CompareEq((object)Operators.GetItemExact(@v, @"DIR_LEVEL", Operators.GetItemKinds.Get, 207281056), 0))
@@ -341,8 +335,7 @@ namespace a.@class.b
 					}
 				}
 			}
-			var tmp0 = @str;
-			return tmp0;
+			return @str;
 		}  
 		//
 		// Constructors

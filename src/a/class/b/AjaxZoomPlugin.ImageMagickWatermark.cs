@@ -5,7 +5,7 @@ public sealed partial class AjaxZoomPlugin : global::PHP.Core.PhpObject
 {
 	[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 	private object ComposeWatermark(
-		global::PHP.Core.ScriptContext @as
+		global::PHP.Core.ScriptContext context
 		,
 		object zoom
 		,
@@ -71,21 +71,21 @@ public sealed partial class AjaxZoomPlugin : global::PHP.Core.PhpObject
 		{
 			initPicStretch = null; // set default value
 		}
-		global::PHP.Core.PhpArray LocalTemp1;
+		global::PHP.Core.PhpArray watermarkConfig;
 		// A falsy name such as an empty string or "0" leaves any configured watermark file in
 		// place instead of clearing it.
 		if (!global::PHP.Core.Operators.StrictEquality(watermarkFile, null) && global::PHP.Core.Convert.ObjectToBoolean(watermarkFile))
 		{
-			LocalTemp1 = global::PHP.Core.Operators.EnsureVariableIsArray(ref zoom);
-			if (LocalTemp1 != null)
+			watermarkConfig = global::PHP.Core.Operators.EnsureVariableIsArray(ref zoom);
+			if (watermarkConfig != null)
 			{
-				LocalTemp1 = LocalTemp1.EnsureItemIsArray("config");
-				if (LocalTemp1 != null)
+				watermarkConfig = watermarkConfig.EnsureItemIsArray("config");
+				if (watermarkConfig != null)
 				{
-					LocalTemp1 = LocalTemp1.EnsureItemIsArray("wtrmrk");
-					if (LocalTemp1 != null)
+					watermarkConfig = watermarkConfig.EnsureItemIsArray("wtrmrk");
+					if (watermarkConfig != null)
 					{
-						LocalTemp1.SetArrayItemExact("file", global::PHP.Core.PhpVariable.Copy(watermarkFile, global::PHP.Core.CopyReason.Assigned), 1629333464);
+						watermarkConfig.SetArrayItemExact("file", global::PHP.Core.PhpVariable.Copy(watermarkFile, global::PHP.Core.CopyReason.Assigned), 1629333464);
 					}
 				}
 			}
@@ -94,16 +94,16 @@ public sealed partial class AjaxZoomPlugin : global::PHP.Core.PhpObject
 		// can switch stretching off explicitly.
 		if (!global::PHP.Core.Operators.StrictEquality(initPicStretch, null))
 		{
-			LocalTemp1 = global::PHP.Core.Operators.EnsureVariableIsArray(ref zoom);
-			if (LocalTemp1 != null)
+			watermarkConfig = global::PHP.Core.Operators.EnsureVariableIsArray(ref zoom);
+			if (watermarkConfig != null)
 			{
-				LocalTemp1 = LocalTemp1.EnsureItemIsArray("config");
-				if (LocalTemp1 != null)
+				watermarkConfig = watermarkConfig.EnsureItemIsArray("config");
+				if (watermarkConfig != null)
 				{
-					LocalTemp1 = LocalTemp1.EnsureItemIsArray("wtrmrk");
-					if (LocalTemp1 != null)
+					watermarkConfig = watermarkConfig.EnsureItemIsArray("wtrmrk");
+					if (watermarkConfig != null)
 					{
-						LocalTemp1.SetArrayItemExact("initPicStretch", global::PHP.Core.PhpVariable.Copy(initPicStretch, global::PHP.Core.CopyReason.Assigned), -1513611757);
+						watermarkConfig.SetArrayItemExact("initPicStretch", global::PHP.Core.PhpVariable.Copy(initPicStretch, global::PHP.Core.CopyReason.Assigned), -1513611757);
 					}
 				}
 			}
@@ -113,12 +113,11 @@ public sealed partial class AjaxZoomPlugin : global::PHP.Core.PhpObject
 		// reports for orgImgSize and picX/picY, so a caller cannot pass just one of them.
 		if ((!global::PHP.Core.Convert.ObjectToBoolean(width)) || (!global::PHP.Core.Convert.ObjectToBoolean(height)))
 		{
-			global::PHP.Core.ScriptContext LocalTemp2 = @as;
-			object LocalTemp4 = PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(zoom, "config", PHP.Core.Operators.GetItemKinds.Get, -739161696), "orgImgSize", PHP.Core.Operators.GetItemKinds.Get, -928580716);
-			global::PHP.Core.PhpArray LocalTemp6 = new global::PHP.Core.PhpArray(2, 0);
-			LocalTemp6.AddToEnd(global::PHP.Core.PhpVariable.Copy(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(zoom, "config", PHP.Core.Operators.GetItemKinds.Get, -739161696), "picX", PHP.Core.Operators.GetItemKinds.Get, 180541483), global::PHP.Core.CopyReason.Assigned));
-			LocalTemp6.AddToEnd(global::PHP.Core.PhpVariable.Copy(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(zoom, "config", PHP.Core.Operators.GetItemKinds.Get, -739161696), "picY", PHP.Core.Operators.GetItemKinds.Get, 2136856619), global::PHP.Core.CopyReason.Assigned));
-			object getSize = global::PHP.Core.PhpVariable.Copy(virtualResize(LocalTemp2, LocalTemp4, LocalTemp6), global::PHP.Core.CopyReason.ReturnedByCopy);
+			object orgImgSize = PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(zoom, "config", PHP.Core.Operators.GetItemKinds.Get, -739161696), "orgImgSize", PHP.Core.Operators.GetItemKinds.Get, -928580716);
+			global::PHP.Core.PhpArray picSize = new global::PHP.Core.PhpArray(2, 0);
+			picSize.AddToEnd(global::PHP.Core.PhpVariable.Copy(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(zoom, "config", PHP.Core.Operators.GetItemKinds.Get, -739161696), "picX", PHP.Core.Operators.GetItemKinds.Get, 180541483), global::PHP.Core.CopyReason.Assigned));
+			picSize.AddToEnd(global::PHP.Core.PhpVariable.Copy(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(zoom, "config", PHP.Core.Operators.GetItemKinds.Get, -739161696), "picY", PHP.Core.Operators.GetItemKinds.Get, 2136856619), global::PHP.Core.CopyReason.Assigned));
+			object getSize = global::PHP.Core.PhpVariable.Copy(virtualResize(context, orgImgSize, picSize), global::PHP.Core.CopyReason.ReturnedByCopy);
 			width = global::PHP.Core.PhpVariable.Copy(global::PHP.Core.Operators.GetItem(getSize, 0, global::PHP.Core.Operators.GetItemKinds.Get), global::PHP.Core.CopyReason.Assigned);
 			height = global::PHP.Core.PhpVariable.Copy(global::PHP.Core.Operators.GetItem(getSize, 1, global::PHP.Core.Operators.GetItemKinds.Get), global::PHP.Core.CopyReason.Assigned);
 		}
@@ -127,10 +126,10 @@ public sealed partial class AjaxZoomPlugin : global::PHP.Core.PhpObject
 		{
 			// The watermark is looked up first under iconDir, then under fpPP with a separating
 			// slash; the second path is tried only when the first does not exist.
-			object watermarkPath = global::PHP.Core.PhpVariable.Copy(this.NormalizeSlashes(@as, PHP.Core.Operators.Concat(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(zoom, "config", PHP.Core.Operators.GetItemKinds.Get, -739161696), "iconDir", PHP.Core.Operators.GetItemKinds.Get, -1482233284), PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(zoom, "config", PHP.Core.Operators.GetItemKinds.Get, -739161696), "wtrmrk", PHP.Core.Operators.GetItemKinds.Get, 470668221), "file", PHP.Core.Operators.GetItemKinds.Get, 1629333464)), "remove"), global::PHP.Core.CopyReason.ReturnedByCopy);
+			object watermarkPath = global::PHP.Core.PhpVariable.Copy(this.NormalizeSlashes(context, PHP.Core.Operators.Concat(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(zoom, "config", PHP.Core.Operators.GetItemKinds.Get, -739161696), "iconDir", PHP.Core.Operators.GetItemKinds.Get, -1482233284), PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(zoom, "config", PHP.Core.Operators.GetItemKinds.Get, -739161696), "wtrmrk", PHP.Core.Operators.GetItemKinds.Get, 470668221), "file", PHP.Core.Operators.GetItemKinds.Get, 1629333464)), "remove"), global::PHP.Core.CopyReason.ReturnedByCopy);
 			if (!(global::PHP.Library.PhpFile.Exists(global::PHP.Core.Convert.ObjectToString(watermarkPath))))
 			{
-				watermarkPath = global::PHP.Core.PhpVariable.Copy(this.NormalizeSlashes(@as, PHP.Core.Operators.Concat(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(zoom, "config", PHP.Core.Operators.GetItemKinds.Get, -739161696), "fpPP", PHP.Core.Operators.GetItemKinds.Get, 1212652852), "/", PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(zoom, "config", PHP.Core.Operators.GetItemKinds.Get, -739161696), "wtrmrk", PHP.Core.Operators.GetItemKinds.Get, 470668221), "file", PHP.Core.Operators.GetItemKinds.Get, 1629333464)), "remove"), global::PHP.Core.CopyReason.ReturnedByCopy);
+				watermarkPath = global::PHP.Core.PhpVariable.Copy(this.NormalizeSlashes(context, PHP.Core.Operators.Concat(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(zoom, "config", PHP.Core.Operators.GetItemKinds.Get, -739161696), "fpPP", PHP.Core.Operators.GetItemKinds.Get, 1212652852), "/", PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(zoom, "config", PHP.Core.Operators.GetItemKinds.Get, -739161696), "wtrmrk", PHP.Core.Operators.GetItemKinds.Get, 470668221), "file", PHP.Core.Operators.GetItemKinds.Get, 1629333464)), "remove"), global::PHP.Core.CopyReason.ReturnedByCopy);
 			}
 
 			// When neither location exists nothing is composited and CheckWatermarkFile is called
@@ -139,44 +138,43 @@ public sealed partial class AjaxZoomPlugin : global::PHP.Core.PhpObject
 			{
 				// Accepted ImageMagick gravity names; any other configured gravity is replaced by
 				// Center so the -gravity argument is always valid.
-				global::PHP.Core.PhpArray LocalTemp6 = new global::PHP.Core.PhpArray(9, 0);
-				LocalTemp6.AddToEnd("NorthWest");
-				LocalTemp6.AddToEnd("North");
-				LocalTemp6.AddToEnd("NorthEast");
-				LocalTemp6.AddToEnd("West");
-				LocalTemp6.AddToEnd("Center");
-				LocalTemp6.AddToEnd("East");
-				LocalTemp6.AddToEnd("SouthWest");
-				LocalTemp6.AddToEnd("South");
-				LocalTemp6.AddToEnd("SouthEast");
-				object gravities = LocalTemp6;
+				global::PHP.Core.PhpArray allowedValues = new global::PHP.Core.PhpArray(9, 0);
+				allowedValues.AddToEnd("NorthWest");
+				allowedValues.AddToEnd("North");
+				allowedValues.AddToEnd("NorthEast");
+				allowedValues.AddToEnd("West");
+				allowedValues.AddToEnd("Center");
+				allowedValues.AddToEnd("East");
+				allowedValues.AddToEnd("SouthWest");
+				allowedValues.AddToEnd("South");
+				allowedValues.AddToEnd("SouthEast");
+				object gravities = allowedValues;
 				// Accepted blend modes. An unlisted value is cleared to an empty string, and that
 				// triggers the plain "-compose Over" fallback below.
-				LocalTemp6 = new global::PHP.Core.PhpArray(15, 0);
-				LocalTemp6.AddToEnd("screen");
-				LocalTemp6.AddToEnd("overlay");
-				LocalTemp6.AddToEnd("multiply");
-				LocalTemp6.AddToEnd("darken");
-				LocalTemp6.AddToEnd("lighten");
-				LocalTemp6.AddToEnd("linear-light");
-				LocalTemp6.AddToEnd("color-dodge");
-				LocalTemp6.AddToEnd("color-burn");
-				LocalTemp6.AddToEnd("hard-light");
-				LocalTemp6.AddToEnd("soft-light");
-				LocalTemp6.AddToEnd("plus");
-				LocalTemp6.AddToEnd("minus");
-				LocalTemp6.AddToEnd("subtract");
-				LocalTemp6.AddToEnd("difference");
-				LocalTemp6.AddToEnd("exclusion");
-				object composeStyles = LocalTemp6;
+				allowedValues = new global::PHP.Core.PhpArray(15, 0);
+				allowedValues.AddToEnd("screen");
+				allowedValues.AddToEnd("overlay");
+				allowedValues.AddToEnd("multiply");
+				allowedValues.AddToEnd("darken");
+				allowedValues.AddToEnd("lighten");
+				allowedValues.AddToEnd("linear-light");
+				allowedValues.AddToEnd("color-dodge");
+				allowedValues.AddToEnd("color-burn");
+				allowedValues.AddToEnd("hard-light");
+				allowedValues.AddToEnd("soft-light");
+				allowedValues.AddToEnd("plus");
+				allowedValues.AddToEnd("minus");
+				allowedValues.AddToEnd("subtract");
+				allowedValues.AddToEnd("difference");
+				allowedValues.AddToEnd("exclusion");
+				object composeStyles = allowedValues;
 				object gravity = PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(zoom, "config", PHP.Core.Operators.GetItemKinds.Get, -739161696), "wtrmrk", PHP.Core.Operators.GetItemKinds.Get, 470668221), "gravity", PHP.Core.Operators.GetItemKinds.Get, -624915240);
 				bool gravityValid;
-				object LocalTemp3 = gravities;
 				// gravities is always a PhpArray here, so this warning branch does not run in
 				// practice; the same holds for composeStyles further down.
-				if (LocalTemp3 != null && (gravityArray = LocalTemp3 as global::PHP.Core.PhpArray) == null)
+				if (gravities != null && (gravityArray = gravities as global::PHP.Core.PhpArray) == null)
 				{
-					global::PHP.Core.PhpException.InvalidImplicitCast(LocalTemp3, "array", "in_array");
+					global::PHP.Core.PhpException.InvalidImplicitCast(gravities, "array", "in_array");
 					gravityValid = false;
 				}
 				else
@@ -186,16 +184,16 @@ public sealed partial class AjaxZoomPlugin : global::PHP.Core.PhpObject
 
 				if (!gravityValid)
 				{
-					LocalTemp1 = global::PHP.Core.Operators.EnsureVariableIsArray(ref zoom);
-					if (LocalTemp1 != null)
+					watermarkConfig = global::PHP.Core.Operators.EnsureVariableIsArray(ref zoom);
+					if (watermarkConfig != null)
 					{
-						LocalTemp1 = LocalTemp1.EnsureItemIsArray("config");
-						if (LocalTemp1 != null)
+						watermarkConfig = watermarkConfig.EnsureItemIsArray("config");
+						if (watermarkConfig != null)
 						{
-							LocalTemp1 = LocalTemp1.EnsureItemIsArray("wtrmrk");
-							if (LocalTemp1 != null)
+							watermarkConfig = watermarkConfig.EnsureItemIsArray("wtrmrk");
+							if (watermarkConfig != null)
 							{
-								LocalTemp1.SetArrayItemExact("gravity", "Center", -624915240);
+								watermarkConfig.SetArrayItemExact("gravity", "Center", -624915240);
 							}
 						}
 					}
@@ -203,10 +201,9 @@ public sealed partial class AjaxZoomPlugin : global::PHP.Core.PhpObject
 
 				object composeStyle = PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(zoom, "config", PHP.Core.Operators.GetItemKinds.Get, -739161696), "wtrmrk", PHP.Core.Operators.GetItemKinds.Get, 470668221), "composeStyle", PHP.Core.Operators.GetItemKinds.Get, -2056344431);
 				bool composeStyleValid;
-				object LocalTemp5 = composeStyles;
-				if (LocalTemp5 != null && (composeStyleArray = LocalTemp5 as global::PHP.Core.PhpArray) == null)
+				if (composeStyles != null && (composeStyleArray = composeStyles as global::PHP.Core.PhpArray) == null)
 				{
-					global::PHP.Core.PhpException.InvalidImplicitCast(LocalTemp5, "array", "in_array");
+					global::PHP.Core.PhpException.InvalidImplicitCast(composeStyles, "array", "in_array");
 					composeStyleValid = false;
 				}
 				else
@@ -216,16 +213,16 @@ public sealed partial class AjaxZoomPlugin : global::PHP.Core.PhpObject
 
 				if (!composeStyleValid)
 				{
-					LocalTemp1 = global::PHP.Core.Operators.EnsureVariableIsArray(ref zoom);
-					if (LocalTemp1 != null)
+					watermarkConfig = global::PHP.Core.Operators.EnsureVariableIsArray(ref zoom);
+					if (watermarkConfig != null)
 					{
-						LocalTemp1 = LocalTemp1.EnsureItemIsArray("config");
-						if (LocalTemp1 != null)
+						watermarkConfig = watermarkConfig.EnsureItemIsArray("config");
+						if (watermarkConfig != null)
 						{
-							LocalTemp1 = LocalTemp1.EnsureItemIsArray("wtrmrk");
-							if (LocalTemp1 != null)
+							watermarkConfig = watermarkConfig.EnsureItemIsArray("wtrmrk");
+							if (watermarkConfig != null)
 							{
-								LocalTemp1.SetArrayItemExact("composeStyle", "", -2056344431);
+								watermarkConfig.SetArrayItemExact("composeStyle", "", -2056344431);
 							}
 						}
 					}
@@ -250,7 +247,7 @@ public sealed partial class AjaxZoomPlugin : global::PHP.Core.PhpObject
 				{
 					// Tile counts use the watermark's real pixel size. A zero width or height from
 					// imageSize would make the divisions below fail.
-					object markSize = global::PHP.Core.PhpVariable.Copy(this.imageSize(@as, watermarkPath, PHP.Core.Operators.GetItemExact(zoom, "im", global::PHP.Core.Operators.GetItemKinds.Get, -840058937), false), global::PHP.Core.CopyReason.ReturnedByCopy);
+					object markSize = global::PHP.Core.PhpVariable.Copy(this.imageSize(context, watermarkPath, PHP.Core.Operators.GetItemExact(zoom, "im", global::PHP.Core.Operators.GetItemKinds.Get, -840058937), false), global::PHP.Core.CopyReason.ReturnedByCopy);
 					object markWidth = global::PHP.Core.PhpVariable.Copy(PHP.Core.Operators.GetItem(markSize, 0, global::PHP.Core.Operators.GetItemKinds.Get), global::PHP.Core.CopyReason.Assigned);
 					object markHeight = global::PHP.Core.PhpVariable.Copy(PHP.Core.Operators.GetItem(markSize, 1, global::PHP.Core.Operators.GetItemKinds.Get), global::PHP.Core.CopyReason.Assigned);
 					// Rounds to the nearest tile count: with width 1000 and markWidth 300,
@@ -302,7 +299,7 @@ public sealed partial class AjaxZoomPlugin : global::PHP.Core.PhpObject
 					{
 						part = PHP.Core.Operators.Concat(" -size ", width, "x", height, " -resize ", width, "x", height);
 						stretchOptions = global::PHP.Core.Operators.Append(stretchOptions, part);
-						watermarkPath = PHP.Core.Operators.Concat(" \\( ", global::PHP.Core.PhpVariable.Copy(this.whichConvert(@as, PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(zoom, "config", global::PHP.Core.Operators.GetItemKinds.Get, -739161696), "imPath", global::PHP.Core.Operators.GetItemKinds.Get, 1399084899)), global::PHP.Core.CopyReason.ReturnedByCopy), " ", watermarkPath, " ", stretchOptions, " \\) ");
+						watermarkPath = PHP.Core.Operators.Concat(" \\( ", global::PHP.Core.PhpVariable.Copy(this.whichConvert(context, PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(zoom, "config", global::PHP.Core.Operators.GetItemKinds.Get, -739161696), "imPath", global::PHP.Core.Operators.GetItemKinds.Get, 1399084899)), global::PHP.Core.CopyReason.ReturnedByCopy), " ", watermarkPath, " ", stretchOptions, " \\) ");
 					}
 					// Single placement uses the validated gravity, which is Center when the
 					// configured one was not in the list.
@@ -312,13 +309,13 @@ public sealed partial class AjaxZoomPlugin : global::PHP.Core.PhpObject
 			}
 			else
 			{
-				this.CheckWatermarkFile(@as, zoom, "wtr");
+				this.CheckWatermarkFile(context, zoom, "wtr");
 			}
 		}
 		global::PHP.Core.IPhpEnumerable textItems;
-		System.Collections.IDictionaryEnumerator LocalTemp10;
-		global::PHP.Core.IPhpEnumerable LocalTemp11;
-		System.Collections.IDictionaryEnumerator LocalTemp12;
+		System.Collections.IDictionaryEnumerator textItemEnumerator;
+		global::PHP.Core.IPhpEnumerable textPositions;
+		System.Collections.IDictionaryEnumerator textPositionEnumerator;
 		// Captions need config text to be strictly true; a truthy non-boolean such as 1 does not
 		// enable them.
 		if ((
@@ -336,14 +333,14 @@ public sealed partial class AjaxZoomPlugin : global::PHP.Core.PhpObject
 			{
 				// Each entry of config txt is one caption with its own font, colour, box and
 				// positions.
-				LocalTemp10 = textItems.GetForeachEnumerator(true, false, TypeDesc);
-				while (LocalTemp10.MoveNext())
+				textItemEnumerator = textItems.GetForeachEnumerator(true, false, TypeDesc);
+				while (textItemEnumerator.MoveNext())
 				{
-					object textItem = LocalTemp10.Value;
+					object textItem = textItemEnumerator.Value;
 					object fontPath = global::PHP.Library.PhpVariables.StrVal(PHP.Core.Operators.Concat(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(zoom, "config", global::PHP.Core.Operators.GetItemKinds.Get, -739161696), "fontDir", global::PHP.Core.Operators.GetItemKinds.Get, 178521812), PHP.Core.Operators.GetItemExact(textItem, "fontFile", global::PHP.Core.Operators.GetItemKinds.Get, -2028975312)));
 					// The font path is used as given with no existence check; ImageMagick reports
 					// a missing font at run time.
-					object fontSize = global::PHP.Core.PhpVariable.Copy(this.CombineAndLookup(@as, PHP.Core.Operators.GetItemExact(textItem, "fontSize", global::PHP.Core.Operators.GetItemKinds.Get, 1815653277)), global::PHP.Core.CopyReason.ReturnedByCopy);
+					object fontSize = global::PHP.Core.PhpVariable.Copy(this.CombineAndLookup(context, PHP.Core.Operators.GetItemExact(textItem, "fontSize", global::PHP.Core.Operators.GetItemKinds.Get, 1815653277)), global::PHP.Core.CopyReason.ReturnedByCopy);
 					object fontColorSource;
 					// Without a colour array the text falls back to black and the box to white; the
 					// command strings below read R, G and B from these chosen colours.
@@ -410,17 +407,17 @@ public sealed partial class AjaxZoomPlugin : global::PHP.Core.PhpObject
 					object geometry = "";
 					object border = "";
 					object roundCorners = "";
-					LocalTemp11 = textGravity as global::PHP.Core.IPhpEnumerable;
-					if (LocalTemp11 == null)
+					textPositions = textGravity as global::PHP.Core.IPhpEnumerable;
+					if (textPositions == null)
 					{
 						global::PHP.Core.PhpException.InvalidForeachArgument();
 					}
 					else
 					{
-						LocalTemp12 = LocalTemp11.GetForeachEnumerator(false, false, TypeDesc);
-						while (LocalTemp12.MoveNext())
+						textPositionEnumerator = textPositions.GetForeachEnumerator(false, false, TypeDesc);
+						while (textPositionEnumerator.MoveNext())
 						{
-							object textPosition = LocalTemp12.Value;
+							object textPosition = textPositionEnumerator.Value;
 							textPosition = global::PHP.Core.PhpVariable.Copy(textPosition, global::PHP.Core.CopyReason.Assigned);
 							// A box or a non-zero angle needs the caption rendered as a separate
 							// trimmed image and then composited. A plain caption is annotated

@@ -17,7 +17,7 @@ namespace a.@class.b
 		/// filePath or key is falsy, a level is missing, or an intermediate level is not an array.
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		public object getArrayKeyValueJsonFileData(ScriptContext/*!*/ __context, object filePath, object key, object subKey)
+		public object getArrayKeyValueJsonFileData(ScriptContext/*!*/ context, object filePath, object key, object subKey)
 		{
 			filePath = PhpVariable.Copy(filePath, CopyReason.PassedByCopy);
 			key = PhpVariable.Copy(key, CopyReason.PassedByCopy);
@@ -119,7 +119,7 @@ namespace a.@class.b
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		public object cacheFileJsonFileData(ScriptContext/*!*/ __context, object key, object path)
+		public object cacheFileJsonFileData(ScriptContext/*!*/ context, object key, object path)
 		{
 			// Copies give the arguments PHP pass-by-value semantics.
 			key = PhpVariable.Copy(key, CopyReason.PassedByCopy);

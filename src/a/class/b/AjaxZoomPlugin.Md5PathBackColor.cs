@@ -15,7 +15,7 @@ namespace a.@class.b
 		#region md5path
 
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-		public object md5path(PHP.Core.ScriptContext/*!*/ @__rtl__SC, object /*string*/ md5, [System.Runtime.InteropServices.Optional] object pathFlag)
+		public object md5path(PHP.Core.ScriptContext/*!*/ context, object /*string*/ md5, [System.Runtime.InteropServices.Optional] object pathFlag)
 		{
 			md5 = PHP.Core.PhpVariable.Copy(md5, PHP.Core.CopyReason.PassedByCopy);
 			if (pathFlag == (object)PHP.Core.Arg.Default)
@@ -68,7 +68,7 @@ namespace a.@class.b
 				// The extension is dropped so files differing only by extension land in the same
 				// folder; a name without a dot, where the helper returns a falsy value, falls back
 				// to the full name.
-				md = PHP.Core.PhpVariable.Copy(this.GetTextBeforeLast(@__rtl__SC, @".", md5), PHP.Core.CopyReason.ReturnedByCopy);
+				md = PHP.Core.PhpVariable.Copy(this.GetTextBeforeLast(context, @".", md5), PHP.Core.CopyReason.ReturnedByCopy);
 				if (!PHP.Core.Convert.ObjectToBoolean(md))
 				{
 					md = PHP.Core.PhpVariable.Copy(md5, PHP.Core.CopyReason.Assigned);
@@ -83,7 +83,7 @@ namespace a.@class.b
 
 			if (PHP.Core.PhpComparer.CompareEq(pathFlag, @"md5_2"))
 			{
-				md = PHP.Core.PhpVariable.Copy(this.GetTextBeforeLast(@__rtl__SC, @".", md5), PHP.Core.CopyReason.ReturnedByCopy);
+				md = PHP.Core.PhpVariable.Copy(this.GetTextBeforeLast(context, @".", md5), PHP.Core.CopyReason.ReturnedByCopy);
 				if (!PHP.Core.Convert.ObjectToBoolean(md))
 				{
 					md = PHP.Core.PhpVariable.Copy(md5, PHP.Core.CopyReason.Assigned);
@@ -102,7 +102,7 @@ namespace a.@class.b
 
 			if (PHP.Core.PhpComparer.CompareEq(pathFlag, @"char"))
 			{
-				md = PHP.Core.PhpVariable.Copy(this.GetTextBeforeLast(@__rtl__SC, @".", md5), PHP.Core.CopyReason.ReturnedByCopy);
+				md = PHP.Core.PhpVariable.Copy(this.GetTextBeforeLast(context, @".", md5), PHP.Core.CopyReason.ReturnedByCopy);
 				if (!PHP.Core.Convert.ObjectToBoolean(md))
 				{
 					md = PHP.Core.PhpVariable.Copy(md5, PHP.Core.CopyReason.Assigned);
@@ -133,7 +133,7 @@ namespace a.@class.b
 
 			if (PHP.Core.PhpComparer.CompareEq(pathFlag, @"char_2"))
 			{
-				md = PHP.Core.PhpVariable.Copy(this.GetTextBeforeLast(@__rtl__SC, @".", md5), PHP.Core.CopyReason.ReturnedByCopy);
+				md = PHP.Core.PhpVariable.Copy(this.GetTextBeforeLast(context, @".", md5), PHP.Core.CopyReason.ReturnedByCopy);
 				if (!PHP.Core.Convert.ObjectToBoolean(md))
 				{
 					md = PHP.Core.PhpVariable.Copy(md5, PHP.Core.CopyReason.Assigned);
@@ -209,7 +209,7 @@ namespace a.@class.b
 		}
 
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-		public object getBackColor(PHP.Core.ScriptContext/*!*/ @__rtl__SC, object images, object /*string?*/ specifyImagePath)
+		public object getBackColor(PHP.Core.ScriptContext/*!*/ context, object images, object /*string?*/ specifyImagePath)
 		{
 			PHP.Core.PhpReference __v_out = new PHP.Core.PhpReference() /*out*/;
 			PHP.Core.PhpReference __v_retVal = new PHP.Core.PhpReference() /*out*/;
@@ -279,7 +279,7 @@ namespace a.@class.b
 						// smaller than 4x4 pixels have no such pixel. The first output line is
 						// taken as the colour as printed by the converter, not reformatted to
 						// rgb().
-						command = PHP.Core.Convert.ObjectToString(PHP.Core.Operators.Concat(new object[] { PHP.Core.PhpVariable.Copy(this.whichConvert(@__rtl__SC, (PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(images, @"config", PHP.Core.Operators.GetItemKinds.Get, -739161696), @"imPath", PHP.Core.Operators.GetItemKinds.Get, 1399084899))), PHP.Core.CopyReason.ReturnedByCopy), @" '", quotedPath, @"' -format '%[pixel: u.p{3,3}]' info:" }));
+						command = PHP.Core.Convert.ObjectToString(PHP.Core.Operators.Concat(new object[] { PHP.Core.PhpVariable.Copy(this.whichConvert(context, (PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(images, @"config", PHP.Core.Operators.GetItemKinds.Get, -739161696), @"imPath", PHP.Core.Operators.GetItemKinds.Get, 1399084899))), PHP.Core.CopyReason.ReturnedByCopy), @" '", quotedPath, @"' -format '%[pixel: u.p{3,3}]' info:" }));
 						PHP.Core.PhpReference /*aOut*/ lib_Php_Core_LocalGlobal_4 = @__v_out;
 						PHP.Core.PhpArray lib_Php_Core_LocalGlobal_5 = lib_Php_Core_LocalGlobal_4.value as PHP.Core.PhpArray;
 						PHP.Core.PhpReference lib_Php_Core_LocalGlobal_6 = (__v_retNum);
@@ -293,11 +293,11 @@ namespace a.@class.b
 					}
 					else
 					{
-						__v_retVal.value = PHP.Core.PhpVariable.Copy(this.LoadGdImage(@__rtl__SC, false, path, images), PHP.Core.CopyReason.ReturnedByCopy);
+						__v_retVal.value = PHP.Core.PhpVariable.Copy(this.LoadGdImage(context, false, path, images), PHP.Core.CopyReason.ReturnedByCopy);
 						// Pushes the image plus the coordinates 3,3 as arguments for imagecolorat,
 						// matching the pixel read on the converter branch.
-						@__rtl__SC.Stack.AddFrame(__v_retVal, 3, 3);
-						rgb = PHP.Core.ScriptContext.CallValue((System.Collections.Generic.Dictionary<string, object>)null, (PHP.Core.NamingContext)null, (object)"imagecolorat", (string)null, ref ImageColorAtDesc, @__rtl__SC);
+						context.Stack.AddFrame(__v_retVal, 3, 3);
+						rgb = PHP.Core.ScriptContext.CallValue((System.Collections.Generic.Dictionary<string, object>)null, (PHP.Core.NamingContext)null, (object)"imagecolorat", (string)null, ref ImageColorAtDesc, context);
 						// For a truecolor image the value is 0xRRGGBB. Example: 0x336699 gives
 						// r=51, g=102, b=153, so the result is "rgb(51,102,153)".
 						r = PHP.Core.Operators.BitOperation(PHP.Core.Operators.ShiftRight(rgb, 16), 255, PHP.Core.Operators.BitOp.And);
