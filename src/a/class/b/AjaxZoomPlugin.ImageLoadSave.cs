@@ -60,7 +60,7 @@ public sealed partial class AjaxZoomPlugin : PhpObject
         else if (PhpComparer.CompareEq(extension, "png"))
         {
             context.Stack.AddFrame(pathRef);
-            image = ScriptContext.CallValue(null, null, "imagecreatefrompng", null, ref DemoNoticeRoutineDesc, context);
+            image = ScriptContext.CallValue(null, null, "imagecreatefrompng", null, ref ImageCreateFromPngDesc, context);
         }
         else if (PhpComparer.CompareEq(extension, "gif"))
         {
@@ -112,19 +112,19 @@ public sealed partial class AjaxZoomPlugin : PhpObject
             if (PHP.Core.Convert.ObjectToBoolean(interlace))
             {
                 context.Stack.AddFrame(imageRef, 1);
-                ScriptContext.CallVoid(null, null, "imageinterlace", null, ref LicenseLimitsRoutine, context);
+                ScriptContext.CallVoid(null, null, "imageinterlace", null, ref PngInterlaceDesc, context);
             }
             // A quality of zero, false or null calls imagepng without a level, so the library
             // default compression applies.
             if (!PHP.Core.Convert.ObjectToBoolean(qualityRef.value))
             {
                 context.Stack.AddFrame(imageRef, pathRef);
-                ScriptContext.CallVoid(null, null, "imagepng", null, ref ResizeRoutine, context);
+                ScriptContext.CallVoid(null, null, "imagepng", null, ref ImagePngDesc, context);
             }
             else
             {
                 context.Stack.AddFrame(imageRef, pathRef, qualityRef);
-                ScriptContext.CallVoid(null, null, "imagepng", null, ref LicenceTextRoutineDesc, context);
+                ScriptContext.CallVoid(null, null, "imagepng", null, ref ImagePngQualityDesc, context);
             }
         }
         else
@@ -134,7 +134,7 @@ public sealed partial class AjaxZoomPlugin : PhpObject
             if (PHP.Core.Convert.ObjectToBoolean(interlace))
             {
                 context.Stack.AddFrame(imageRef, 1);
-                ScriptContext.CallVoid(null, null, "imageinterlace", null, ref ImageRoutine, context);
+                ScriptContext.CallVoid(null, null, "imageinterlace", null, ref JpegInterlaceDesc, context);
             }
             context.Stack.AddFrame(imageRef, pathRef, new PhpReference(PhpVariables.IntVal(qualityRef.value)));
             ScriptContext.CallVoid(null, null, "imagejpeg", null, ref RoutineDesc012, context);
@@ -197,7 +197,7 @@ public sealed partial class AjaxZoomPlugin : PhpObject
         if (PhpFunctions.Exists("getimagesize"))
         {
             context.Stack.AddFrame(fileRef);
-            return ScriptContext.CallValue(null, null, "getimagesize", null, ref GetBackColorDesc, context);
+            return ScriptContext.CallValue(null, null, "getimagesize", null, ref GetImageSizeDesc, context);
         }
         if (PHP.Core.Convert.ObjectToBoolean(useIdentify))
         {

@@ -1,6 +1,5 @@
 namespace a.@class.b
 {
-	using CallSites = a.@class.b.CallSiteCache;
 	using System.ComponentModel;
 	using System.Runtime.CompilerServices;
 	
@@ -29,13 +28,13 @@ namespace a.@class.b
 			// A falsy key or filePath (null, "", 0, "0") stops the lookup before the field is
 			// read, so those values can never address an entry.
 			if (Convert.ObjectToBoolean(key) && Convert.ObjectToBoolean(filePath)
-				&& CallSites.gn.Target(CallSites.gn, Operators.GetObjectFieldDirect(this, DataReference, "axZmH", TypeDesc, true)) != null
-				&& PhpVariables.IsArray(CallSites.go.Target(CallSites.go, Operators.GetObjectFieldDirect(this, DataReference, "axZmH", TypeDesc, false))))
+				&& CallSiteCache.gn.Target(CallSiteCache.gn, Operators.GetObjectFieldDirect(this, DataReference, "axZmH", TypeDesc, true)) != null
+				&& PhpVariables.IsArray(CallSiteCache.go.Target(CallSiteCache.go, Operators.GetObjectFieldDirect(this, DataReference, "axZmH", TypeDesc, false))))
 			{
 				data = Operators.GetObjectFieldDirect(this, DataReference, "axZmH", TypeDesc, true);
 				// Each level is first tested with Isset and only then read with Get, so a missing
 				// entry yields false instead of a notice.
-				hasFile = Operators.GetItem(CallSites.gp.Target(CallSites.gp, data), filePath, Operators.GetItemKinds.Isset) != null;
+				hasFile = Operators.GetItem(CallSiteCache.gp.Target(CallSiteCache.gp, data), filePath, Operators.GetItemKinds.Isset) != null;
 			}
 			else
 			{
@@ -46,7 +45,7 @@ namespace a.@class.b
 			if (hasFile)
 			{
 				data = Operators.GetObjectFieldDirect(this, DataReference, "axZmH", TypeDesc, false);
-				fileIsArray = PhpVariables.IsArray(Operators.GetItem(CallSites.gq.Target(CallSites.gq, data), filePath, Operators.GetItemKinds.Get));
+				fileIsArray = PhpVariables.IsArray(Operators.GetItem(CallSiteCache.gq.Target(CallSiteCache.gq, data), filePath, Operators.GetItemKinds.Get));
 			}
 			else
 			{
@@ -59,7 +58,7 @@ namespace a.@class.b
 				data = Operators.GetObjectFieldDirect(this, DataReference, "axZmH", TypeDesc, true);
 				// QuietGet is used inside the Isset test so that probing the outer levels raises
 				// no warning.
-				hasKey = Operators.GetItem(Operators.GetItem(CallSites.gr.Target(CallSites.gr, data), filePath, Operators.GetItemKinds.QuietGet), key, Operators.GetItemKinds.Isset) != null;
+				hasKey = Operators.GetItem(Operators.GetItem(CallSiteCache.gr.Target(CallSiteCache.gr, data), filePath, Operators.GetItemKinds.QuietGet), key, Operators.GetItemKinds.Isset) != null;
 			}
 			else
 			{
@@ -70,7 +69,7 @@ namespace a.@class.b
 			if (hasKey)
 			{
 				data = Operators.GetObjectFieldDirect(this, DataReference, "axZmH", TypeDesc, false);
-				keyIsArray = PhpVariables.IsArray(Operators.GetItem(Operators.GetItem(CallSites.gs.Target(CallSites.gs, data), filePath, Operators.GetItemKinds.Get), key, Operators.GetItemKinds.Get));
+				keyIsArray = PhpVariables.IsArray(Operators.GetItem(Operators.GetItem(CallSiteCache.gs.Target(CallSiteCache.gs, data), filePath, Operators.GetItemKinds.Get), key, Operators.GetItemKinds.Get));
 			}
 			else
 			{
@@ -83,7 +82,7 @@ namespace a.@class.b
 				data = Operators.GetObjectFieldDirect(this, DataReference, "axZmH", TypeDesc, true);
 				// subKey is not checked for falsiness; an entry stored under 0 or "" is still
 				// found.
-				hasSubKey = Operators.GetItem(Operators.GetItem(Operators.GetItem(CallSites.gt.Target(CallSites.gt, data), filePath, Operators.GetItemKinds.QuietGet), key, Operators.GetItemKinds.QuietGet), subKey, Operators.GetItemKinds.Isset) != null;
+				hasSubKey = Operators.GetItem(Operators.GetItem(Operators.GetItem(CallSiteCache.gt.Target(CallSiteCache.gt, data), filePath, Operators.GetItemKinds.QuietGet), key, Operators.GetItemKinds.QuietGet), subKey, Operators.GetItemKinds.Isset) != null;
 			}
 			else
 			{
@@ -94,7 +93,7 @@ namespace a.@class.b
 			if (hasSubKey)
 			{
 				data = Operators.GetObjectFieldDirect(this, DataReference, "axZmH", TypeDesc, false);
-				result = Operators.GetItem(Operators.GetItem(Operators.GetItem(CallSites.gu.Target(CallSites.gu, data), filePath, Operators.GetItemKinds.Get), key, Operators.GetItemKinds.Get), subKey, Operators.GetItemKinds.Get);
+				result = Operators.GetItem(Operators.GetItem(Operators.GetItem(CallSiteCache.gu.Target(CallSiteCache.gu, data), filePath, Operators.GetItemKinds.Get), key, Operators.GetItemKinds.Get), subKey, Operators.GetItemKinds.Get);
 			}
 			else
 			{

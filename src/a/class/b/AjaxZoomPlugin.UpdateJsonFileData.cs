@@ -1,7 +1,6 @@
 #pragma warning disable 1591, 0126, 0162
 
 namespace a.@class.b {
-using CallSites = a.@class.b.CallSiteCache;
 
 public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 	#region Methods
@@ -89,12 +88,12 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 		object field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false);
 		// This is a copy of the entry before any edit. At the end its JSON is compared with the
 		// edited entry to decide whether a write is needed.
-		previousData = PHP.Core.PhpVariable.Copy(PHP.Core.Operators.GetItem(CallSites.gv.Target.Invoke(CallSites.gv, field), fileName, PHP.Core.Operators.GetItemKinds.Get), PHP.Core.CopyReason.Unknown);
+		previousData = PHP.Core.PhpVariable.Copy(PHP.Core.Operators.GetItem(CallSiteCache.gv.Target.Invoke(CallSiteCache.gv, field), fileName, PHP.Core.Operators.GetItemKinds.Get), PHP.Core.CopyReason.Unknown);
 		// A falsy key makes the call a plain read of the file's current data.
 		if (!(PHP.Core.Convert.ObjectToBoolean(key)))
 		{
 			field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false);
-			return PHP.Core.Operators.GetItem(CallSites.gw.Target.Invoke(CallSites.gw, field), fileName, PHP.Core.Operators.GetItemKinds.Get);
+			return PHP.Core.Operators.GetItem(CallSiteCache.gw.Target.Invoke(CallSiteCache.gw, field), fileName, PHP.Core.Operators.GetItemKinds.Get);
 		}
 		valueIsArray = PHP.Library.PhpVariables.IsArray(value);
 		// Removal mode. keyUnset takes priority over unset when both are truthy.
@@ -108,11 +107,11 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 				// Each level is checked for presence and array type before it is read. A missing
 				// file entry or a scalar under key then leaves the data alone and raises no
 				// notice.
-				if (CallSites.gx.Target.Invoke(CallSites.gx, PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, true)) != null
-					&& PHP.Library.PhpVariables.IsArray(CallSites.gy.Target.Invoke(CallSites.gy, PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false))))
+				if (CallSiteCache.gx.Target.Invoke(CallSiteCache.gx, PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, true)) != null
+					&& PHP.Library.PhpVariables.IsArray(CallSiteCache.gy.Target.Invoke(CallSiteCache.gy, PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false))))
 				{
 					field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, true);
-					hasFile = PHP.Core.Operators.GetItem(CallSites.gz.Target.Invoke(CallSites.gz, field), fileName, PHP.Core.Operators.GetItemKinds.Isset) != null;
+					hasFile = PHP.Core.Operators.GetItem(CallSiteCache.gz.Target.Invoke(CallSiteCache.gz, field), fileName, PHP.Core.Operators.GetItemKinds.Isset) != null;
 				}
 				else
 				{
@@ -122,7 +121,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 				if (hasFile)
 				{
 					field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false);
-					fileIsArray = PHP.Library.PhpVariables.IsArray(PHP.Core.Operators.GetItem(CallSites.ha.Target.Invoke(CallSites.ha, field), fileName, PHP.Core.Operators.GetItemKinds.Get));
+					fileIsArray = PHP.Library.PhpVariables.IsArray(PHP.Core.Operators.GetItem(CallSiteCache.ha.Target.Invoke(CallSiteCache.ha, field), fileName, PHP.Core.Operators.GetItemKinds.Get));
 				}
 				else
 				{
@@ -132,7 +131,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 				if (fileIsArray)
 				{
 					field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, true);
-					hasKey = PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSites.hb.Target.Invoke(CallSites.hb, field), fileName, PHP.Core.Operators.GetItemKinds.QuietGet), key, PHP.Core.Operators.GetItemKinds.Isset) != null;
+					hasKey = PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSiteCache.hb.Target.Invoke(CallSiteCache.hb, field), fileName, PHP.Core.Operators.GetItemKinds.QuietGet), key, PHP.Core.Operators.GetItemKinds.Isset) != null;
 				}
 				else
 				{
@@ -142,7 +141,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 				if (hasKey)
 				{
 					field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false);
-					keyIsArray = PHP.Library.PhpVariables.IsArray(PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSites.hc.Target.Invoke(CallSites.hc, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key, PHP.Core.Operators.GetItemKinds.Get));
+					keyIsArray = PHP.Library.PhpVariables.IsArray(PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSiteCache.hc.Target.Invoke(CallSiteCache.hc, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key, PHP.Core.Operators.GetItemKinds.Get));
 				}
 				else
 				{
@@ -153,10 +152,10 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 					field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, true);
 					// The value of keyUnset is itself used as the index. That is why it must be
 					// something that can work as an array key when truthy.
-					if (PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSites.hd.Target.Invoke(CallSites.hd, field), fileName, PHP.Core.Operators.GetItemKinds.QuietGet), key, PHP.Core.Operators.GetItemKinds.QuietGet), keyUnset, PHP.Core.Operators.GetItemKinds.Isset) != null)
+					if (PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSiteCache.hd.Target.Invoke(CallSiteCache.hd, field), fileName, PHP.Core.Operators.GetItemKinds.QuietGet), key, PHP.Core.Operators.GetItemKinds.QuietGet), keyUnset, PHP.Core.Operators.GetItemKinds.Isset) != null)
 					{
 						field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false);
-						PHP.Core.Operators.UnsetItem(PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSites.he.Target.Invoke(CallSites.he, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key, PHP.Core.Operators.GetItemKinds.Get), keyUnset);
+						PHP.Core.Operators.UnsetItem(PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSiteCache.he.Target.Invoke(CallSiteCache.he, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key, PHP.Core.Operators.GetItemKinds.Get), keyUnset);
 					}
 				}
 			}
@@ -165,11 +164,11 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 				// Plain unset. If key holds an array, value is removed from it. Otherwise key
 				// itself is removed from the file's entry.
 				bool hasFile;
-				if (CallSites.hf.Target.Invoke(CallSites.hf, PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, true)) != null
-					&& PHP.Library.PhpVariables.IsArray(CallSites.hg.Target.Invoke(CallSites.hg, PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false))))
+				if (CallSiteCache.hf.Target.Invoke(CallSiteCache.hf, PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, true)) != null
+					&& PHP.Library.PhpVariables.IsArray(CallSiteCache.hg.Target.Invoke(CallSiteCache.hg, PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false))))
 				{
 					field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, true);
-					hasFile = PHP.Core.Operators.GetItem(CallSites.hh.Target.Invoke(CallSites.hh, field), fileName, PHP.Core.Operators.GetItemKinds.Isset) != null;
+					hasFile = PHP.Core.Operators.GetItem(CallSiteCache.hh.Target.Invoke(CallSiteCache.hh, field), fileName, PHP.Core.Operators.GetItemKinds.Isset) != null;
 				}
 				else
 				{
@@ -179,7 +178,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 				if (hasFile)
 				{
 					field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false);
-					fileIsArray = PHP.Library.PhpVariables.IsArray(PHP.Core.Operators.GetItem(CallSites.hi.Target.Invoke(CallSites.hi, field), fileName, PHP.Core.Operators.GetItemKinds.Get));
+					fileIsArray = PHP.Library.PhpVariables.IsArray(PHP.Core.Operators.GetItem(CallSiteCache.hi.Target.Invoke(CallSiteCache.hi, field), fileName, PHP.Core.Operators.GetItemKinds.Get));
 				}
 				else
 				{
@@ -189,7 +188,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 				if (fileIsArray)
 				{
 					field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, true);
-					hasKey = PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSites.hj.Target.Invoke(CallSites.hj, field), fileName, PHP.Core.Operators.GetItemKinds.QuietGet), key, PHP.Core.Operators.GetItemKinds.Isset) != null;
+					hasKey = PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSiteCache.hj.Target.Invoke(CallSiteCache.hj, field), fileName, PHP.Core.Operators.GetItemKinds.QuietGet), key, PHP.Core.Operators.GetItemKinds.Isset) != null;
 				}
 				else
 				{
@@ -199,7 +198,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 				if (hasKey)
 				{
 					field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false);
-					keyIsArray = PHP.Library.PhpVariables.IsArray(PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSites.hk.Target.Invoke(CallSites.hk, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key, PHP.Core.Operators.GetItemKinds.Get));
+					keyIsArray = PHP.Library.PhpVariables.IsArray(PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSiteCache.hk.Target.Invoke(CallSiteCache.hk, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key, PHP.Core.Operators.GetItemKinds.Get));
 				}
 				else
 				{
@@ -211,7 +210,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 				{
 					object searchedValue = value;
 					field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false);
-					object keyItems = PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSites.hl.Target.Invoke(CallSites.hl, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key, PHP.Core.Operators.GetItemKinds.Get);
+					object keyItems = PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSiteCache.hl.Target.Invoke(CallSiteCache.hl, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key, PHP.Core.Operators.GetItemKinds.Get);
 					PHP.Core.PhpArray keyArray = keyItems as PHP.Core.PhpArray;
 					bool found;
 					if (keyItems != null && keyArray == null)
@@ -226,7 +225,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 					if (found)
 					{
 						field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false);
-						PHP.Core.Operators.UnsetItem(PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSites.hm.Target.Invoke(CallSites.hm, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key, PHP.Core.Operators.GetItemKinds.Get), PHP.Library.PhpArrays.Search(searchedValue, keyArray));
+						PHP.Core.Operators.UnsetItem(PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSiteCache.hm.Target.Invoke(CallSiteCache.hm, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key, PHP.Core.Operators.GetItemKinds.Get), PHP.Library.PhpArrays.Search(searchedValue, keyArray));
 					}
 				}
 				else
@@ -234,11 +233,11 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 					// This branch is reached when key is missing or does not hold an array, and in
 					// either case key is removed if present.
 					bool fileSet;
-					if (CallSites.hn.Target.Invoke(CallSites.hn, PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, true)) != null
-						&& PHP.Library.PhpVariables.IsArray(CallSites.ho.Target.Invoke(CallSites.ho, PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false))))
+					if (CallSiteCache.hn.Target.Invoke(CallSiteCache.hn, PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, true)) != null
+						&& PHP.Library.PhpVariables.IsArray(CallSiteCache.ho.Target.Invoke(CallSiteCache.ho, PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false))))
 					{
 						field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, true);
-						fileSet = PHP.Core.Operators.GetItem(CallSites.hp.Target.Invoke(CallSites.hp, field), fileName, PHP.Core.Operators.GetItemKinds.Isset) != null;
+						fileSet = PHP.Core.Operators.GetItem(CallSiteCache.hp.Target.Invoke(CallSiteCache.hp, field), fileName, PHP.Core.Operators.GetItemKinds.Isset) != null;
 					}
 					else
 					{
@@ -248,7 +247,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 					if (fileSet)
 					{
 						field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false);
-						fileArray = PHP.Library.PhpVariables.IsArray(PHP.Core.Operators.GetItem(CallSites.hq.Target.Invoke(CallSites.hq, field), fileName, PHP.Core.Operators.GetItemKinds.Get));
+						fileArray = PHP.Library.PhpVariables.IsArray(PHP.Core.Operators.GetItem(CallSiteCache.hq.Target.Invoke(CallSiteCache.hq, field), fileName, PHP.Core.Operators.GetItemKinds.Get));
 					}
 					else
 					{
@@ -258,7 +257,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 					if (fileArray)
 					{
 						field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, true);
-						keySet = PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSites.hr.Target.Invoke(CallSites.hr, field), fileName, PHP.Core.Operators.GetItemKinds.QuietGet), key, PHP.Core.Operators.GetItemKinds.Isset) != null;
+						keySet = PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSiteCache.hr.Target.Invoke(CallSiteCache.hr, field), fileName, PHP.Core.Operators.GetItemKinds.QuietGet), key, PHP.Core.Operators.GetItemKinds.Isset) != null;
 					}
 					else
 					{
@@ -267,7 +266,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 					if (keySet)
 					{
 						field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false);
-						PHP.Core.Operators.UnsetItem(PHP.Core.Operators.GetItem(CallSites.hs.Target.Invoke(CallSites.hs, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key);
+						PHP.Core.Operators.UnsetItem(PHP.Core.Operators.GetItem(CallSiteCache.hs.Target.Invoke(CallSiteCache.hs, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key);
 					}
 				}
 			}
@@ -278,7 +277,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 			if (value == null)
 			{
 				field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false);
-				return PHP.Core.Operators.GetItem(CallSites.ht.Target.Invoke(CallSites.ht, field), fileName, PHP.Core.Operators.GetItemKinds.Get);
+				return PHP.Core.Operators.GetItem(CallSiteCache.ht.Target.Invoke(CallSiteCache.ht, field), fileName, PHP.Core.Operators.GetItemKinds.Get);
 			}
 			bool missingKey;
 			// With isArr, a missing key is first created as an empty array, so the value is added
@@ -286,7 +285,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 			if (PHP.Core.Convert.ObjectToBoolean(isArr))
 			{
 				field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, true);
-				missingKey = PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSites.hu.Target.Invoke(CallSites.hu, field), fileName, PHP.Core.Operators.GetItemKinds.QuietGet), key, PHP.Core.Operators.GetItemKinds.Isset) == null;
+				missingKey = PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSiteCache.hu.Target.Invoke(CallSiteCache.hu, field), fileName, PHP.Core.Operators.GetItemKinds.QuietGet), key, PHP.Core.Operators.GetItemKinds.Isset) == null;
 			}
 			else
 			{
@@ -314,10 +313,10 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 			}
 			field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, true);
 			bool keyHoldsArray;
-			if (PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSites.hv.Target.Invoke(CallSites.hv, field), fileName, PHP.Core.Operators.GetItemKinds.QuietGet), key, PHP.Core.Operators.GetItemKinds.Isset) != null)
+			if (PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSiteCache.hv.Target.Invoke(CallSiteCache.hv, field), fileName, PHP.Core.Operators.GetItemKinds.QuietGet), key, PHP.Core.Operators.GetItemKinds.Isset) != null)
 			{
 				field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false);
-				keyHoldsArray = PHP.Library.PhpVariables.IsArray(PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSites.hw.Target.Invoke(CallSites.hw, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key, PHP.Core.Operators.GetItemKinds.Get));
+				keyHoldsArray = PHP.Library.PhpVariables.IsArray(PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSiteCache.hw.Target.Invoke(CallSiteCache.hw, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key, PHP.Core.Operators.GetItemKinds.Get));
 			}
 			else
 			{
@@ -367,7 +366,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 					valueKey = currentKey;
 					object lookupKey = valueKey;
 					field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false);
-					object existingItems = PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSites.hx.Target.Invoke(CallSites.hx, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key, PHP.Core.Operators.GetItemKinds.Get);
+					object existingItems = PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSiteCache.hx.Target.Invoke(CallSiteCache.hx, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key, PHP.Core.Operators.GetItemKinds.Get);
 					PHP.Core.PhpArray existingArray = existingItems as PHP.Core.PhpArray;
 					bool keyExists;
 					if (existingItems != null && existingArray == null)
@@ -428,7 +427,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 					// list free of duplicates, for example [1,2] plus 2 stays [1,2].
 					object searchedValue = value;
 					field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false);
-					object listItems = PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSites.hy.Target.Invoke(CallSites.hy, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key, PHP.Core.Operators.GetItemKinds.Get);
+					object listItems = PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSiteCache.hy.Target.Invoke(CallSiteCache.hy, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key, PHP.Core.Operators.GetItemKinds.Get);
 					PHP.Core.PhpArray listArray = listItems as PHP.Core.PhpArray;
 					bool contained;
 					if (listItems != null && listArray == null)
@@ -443,7 +442,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 					if (!contained)
 					{
 						field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false);
-						object targetItems = PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSites.hz.Target.Invoke(CallSites.hz, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key, PHP.Core.Operators.GetItemKinds.Get);
+						object targetItems = PHP.Core.Operators.GetItem(PHP.Core.Operators.GetItem(CallSiteCache.hz.Target.Invoke(CallSiteCache.hz, field), fileName, PHP.Core.Operators.GetItemKinds.Get), key, PHP.Core.Operators.GetItemKinds.Get);
 						PHP.Core.PhpArray targetArray = targetItems as PHP.Core.PhpArray;
 						if (targetItems != null && targetArray == null)
 						{
@@ -483,14 +482,14 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 			// change and triggers a write.
 			string previousJson = PHP.Core.Convert.ObjectToString(PHP.Library.PhpJson.Serialize(previousData));
 			field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false);
-			if (!PHP.Core.Operators.StrictEquality(previousJson, PHP.Core.Convert.ObjectToString(PHP.Library.PhpJson.Serialize(PHP.Core.Operators.GetItem(CallSites.ia.Target.Invoke(CallSites.ia, field), fileName, PHP.Core.Operators.GetItemKinds.Get)))))
+			if (!PHP.Core.Operators.StrictEquality(previousJson, PHP.Core.Convert.ObjectToString(PHP.Library.PhpJson.Serialize(PHP.Core.Operators.GetItem(CallSiteCache.ia.Target.Invoke(CallSiteCache.ia, field), fileName, PHP.Core.Operators.GetItemKinds.Get)))))
 			{
 				this.@writeJsonFileData(context, inputData, fileName, PHP.Core.Arg.Default);
 			}
 		}
 		// The return is the cached entry after the edit, whether or not it was written.
 		field = PHP.Core.Operators.GetObjectFieldDirect(this, DataReference, "sydaNiaH", TypeDesc, false);
-		return PHP.Core.Operators.GetItem(CallSites.ib.Target.Invoke(CallSites.ib, field), fileName, PHP.Core.Operators.GetItemKinds.Get);
+		return PHP.Core.Operators.GetItem(CallSiteCache.ib.Target.Invoke(CallSiteCache.ib, field), fileName, PHP.Core.Operators.GetItemKinds.Get);
 	}
 
 	/// <summary>

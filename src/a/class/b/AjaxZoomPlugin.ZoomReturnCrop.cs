@@ -5,7 +5,6 @@ using PHP.Core.Reflection;
 using PHP.Library;
 
 namespace a.@class.b {
-	using CallSites = a.@class.b.CallSiteCache;
 	public sealed partial class AjaxZoomPlugin : PhpObject {
 		#region Routines
 
@@ -337,10 +336,10 @@ namespace a.@class.b {
 						Operators.SetVariable(context, locals, "deff85f07b4585cce70e6e3bd3407bfa7fb", Operators.Concat(new object[]{ Operators.GetVariable(context, locals, "defdfcc8543a0c1211e665c53c48dff44e9"), " ", Operators.GetVariable(context, locals, "de9d87b5122c170674da6a1c4d496c9cd14") }));
 						context.Stack.AddFrame(Operators.GetVariableRef(context, locals, "def91c7ec8d1c8bb75e853f70fee324a43b"), "Normal", true, false);
 						Operators.SetVariable(context, locals, "defc13350cb0e0fe9c68259b42fd548c945", Operators.New(Convert.StringToTypeDesc("JavaScriptPacker", ResolveTypeFlags.UseAutoload | ResolveTypeFlags.ThrowErrors, TypeDesc, context, null, null), TypeDesc, context, null));
-						Operators.SetVariable(context, locals, "def91c7ec8d1c8bb75e853f70fee324a43b", CallSites.im.Target.Invoke(CallSites.im, Operators.GetVariable(context, locals, "defc13350cb0e0fe9c68259b42fd548c945"), context));
+						Operators.SetVariable(context, locals, "def91c7ec8d1c8bb75e853f70fee324a43b", CallSiteCache.im.Target.Invoke(CallSiteCache.im, Operators.GetVariable(context, locals, "defc13350cb0e0fe9c68259b42fd548c945"), context));
 						context.Stack.AddFrame(Operators.GetVariableRef(context, locals, "deff85f07b4585cce70e6e3bd3407bfa7fb"), "Normal", true, false);
 						Operators.SetVariable(context, locals, "def9fc889c05617d838683f1cd1f603a7cd", Operators.New(Convert.StringToTypeDesc("JavaScriptPacker", ResolveTypeFlags.UseAutoload | ResolveTypeFlags.ThrowErrors, TypeDesc, context, null, null), TypeDesc, context, null));
-						Operators.SetVariable(context, locals, "deff85f07b4585cce70e6e3bd3407bfa7fb", CallSites.io.Target.Invoke(CallSites.io, Operators.GetVariable(context, locals, "def9fc889c05617d838683f1cd1f603a7cd"), context));
+						Operators.SetVariable(context, locals, "deff85f07b4585cce70e6e3bd3407bfa7fb", CallSiteCache.io.Target.Invoke(CallSiteCache.io, Operators.GetVariable(context, locals, "def9fc889c05617d838683f1cd1f603a7cd"), context));
 					}
 
 					if (Convert.ObjectToBoolean(Operators.GetItemExact(Operators.GetItemExact(Operators.GetVariable(context, locals, "defc9333b63a21332bf88ddc0247c05d60f"), "config", Operators.GetItemKinds.Get, -739161696), "errors", Operators.GetItemKinds.Get, 102879635))) {
@@ -366,7 +365,7 @@ namespace a.@class.b {
 							Operators.SetVariable(context, locals, "defdfcc8543a0c1211e665c53c48dff44e9", Operators.Append(Operators.GetVariable(context, locals, "defdfcc8543a0c1211e665c53c48dff44e9"), PHP.Core.PhpVariable.Copy(this.wtrHtml(context, Operators.GetVariable(context, locals, "defc9333b63a21332bf88ddc0247c05d60f"), 1), PHP.Core.CopyReason.PassedByCopy)));
 							context.Stack.AddFrame(Operators.GetVariableRef(context, locals, "defdfcc8543a0c1211e665c53c48dff44e9"), "Normal", true, false);
 							Operators.SetVariable(context, locals, "defc13350cb0e0fe9c68259b42fd548c945", Operators.New(Convert.StringToTypeDesc("JavaScriptPacker", ResolveTypeFlags.UseAutoload | ResolveTypeFlags.ThrowErrors, TypeDesc, context, null, null), TypeDesc, context, null));
-							Operators.SetVariable(context, locals, "defdfcc8543a0c1211e665c53c48dff44e9", CallSites.ip.Target.Invoke(CallSites.ip, Operators.GetVariable(context, locals, "defc13350cb0e0fe9c68259b42fd548c945"), context));
+							Operators.SetVariable(context, locals, "defdfcc8543a0c1211e665c53c48dff44e9", CallSiteCache.ip.Target.Invoke(CallSiteCache.ip, Operators.GetVariable(context, locals, "defc13350cb0e0fe9c68259b42fd548c945"), context));
 							result = Operators.GetVariable(context, locals, "defdfcc8543a0c1211e665c53c48dff44e9");
 						}
 						else {
@@ -702,7 +701,7 @@ namespace a.@class.b {
 								Operators.SetVariable(context, locals, "defdfcc8543a0c1211e665c53c48dff44e9", Operators.Append(Operators.GetVariable(context, locals, "defdfcc8543a0c1211e665c53c48dff44e9"), Operators.GetVariable(context, locals, "def243e89bfcd6c8835f0b91f322bb2487e")));
 								context.Stack.AddFrame(Operators.GetVariableRef(context, locals, "defdfcc8543a0c1211e665c53c48dff44e9"), "Normal", true, false);
 								Operators.SetVariable(context, locals, "defc13350cb0e0fe9c68259b42fd548c945", Operators.New(Convert.StringToTypeDesc("JavaScriptPacker", ResolveTypeFlags.UseAutoload | ResolveTypeFlags.ThrowErrors, TypeDesc, context, null, null), TypeDesc, context, null));
-								result = CallSites.iq.Target.Invoke(CallSites.iq, Operators.GetVariable(context, locals, "defc13350cb0e0fe9c68259b42fd548c945"), context);
+								result = CallSiteCache.iq.Target.Invoke(CallSiteCache.iq, Operators.GetVariable(context, locals, "defc13350cb0e0fe9c68259b42fd548c945"), context);
 							}
 							else {
 								Operators.SetVariable(context, locals, "def0c1205f714ed941ea8cc3cd74104ac0b", true);
@@ -991,7 +990,7 @@ namespace a.@class.b {
 								Operators.SetVariable(context, locals, "defdfcc8543a0c1211e665c53c48dff44e9", Operators.Append(Operators.GetVariable(context, locals, "defdfcc8543a0c1211e665c53c48dff44e9"), Operators.GetVariable(context, locals, "def243e89bfcd6c8835f0b91f322bb2487e")));
 								context.Stack.AddFrame(Operators.GetVariableRef(context, locals, "defdfcc8543a0c1211e665c53c48dff44e9"), "Normal", true, false);
 								Operators.SetVariable(context, locals, "defc13350cb0e0fe9c68259b42fd548c945", Operators.New(Convert.StringToTypeDesc("JavaScriptPacker", ResolveTypeFlags.UseAutoload | ResolveTypeFlags.ThrowErrors, TypeDesc, context, null, null), TypeDesc, context, null));
-								Operators.SetVariable(context, locals, "defdfcc8543a0c1211e665c53c48dff44e9", CallSites.ir.Target.Invoke(CallSites.ir, Operators.GetVariable(context, locals, "defc13350cb0e0fe9c68259b42fd548c945"), context));
+								Operators.SetVariable(context, locals, "defdfcc8543a0c1211e665c53c48dff44e9", CallSiteCache.ir.Target.Invoke(CallSiteCache.ir, Operators.GetVariable(context, locals, "defc13350cb0e0fe9c68259b42fd548c945"), context));
 								result = Operators.GetVariable(context, locals, "defdfcc8543a0c1211e665c53c48dff44e9");
 							}
 
