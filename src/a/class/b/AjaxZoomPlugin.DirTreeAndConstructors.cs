@@ -394,8 +394,8 @@ namespace a.@class.b
 			this.@ConfigOption03 = new PhpSmartReference();
 			// Numeric and text defaults; the meaning of each option is set by the code that reads
 			// it.
-			this.@ConfigOption04 = new PhpSmartReference((object)256);
-			this.@ConfigOption05 = new PhpSmartReference((object)2);
+			this.@defaultTileSize = new PhpSmartReference((object)256);
+			this.@timeDecimals = new PhpSmartReference((object)2);
 			this.@errorReportingLevel = new PhpSmartReference((object)"E_ERROR");
 			this.@ConfigOption06 = new PhpSmartReference();
 			this.@ConfigOption07 = new PhpSmartReference();
@@ -411,21 +411,21 @@ namespace a.@class.b
 			this.@ConfigOption16 = new PhpSmartReference((object)"Simple:UNLIMITED_LICENSE_KEY_PLACEHOLDER");
 			// Accepted image extensions come in two groups, the JPEG spellings in one and gif, png
 			// and psd in the other.
-			this.@ConfigOption17 = new PhpSmartReference((PhpArray) (new PhpArray(3, 0)
+			this.@gdImageTypes = new PhpSmartReference((PhpArray) (new PhpArray(3, 0)
 			{
 				(object)@"jpg",
 				(object)@"jpeg",
 				(object)@"jpe"
 			}
 			));
-			this.@ConfigOption18 = new PhpSmartReference((PhpArray) (new PhpArray(3, 0)
+			this.@alphaImageTypes = new PhpSmartReference((PhpArray) (new PhpArray(3, 0)
 			{
 				(object)@"gif",
 				(object)@"png",
 				(object)@"psd"
 			}
 			));
-			this.@ConfigOption19 = new PhpSmartReference((PhpArray) (new PhpArray(4, 0)
+			this.@subfolderStructures = new PhpSmartReference((PhpArray) (new PhpArray(4, 0)
 			{
 				(object)@"md5",
 				(object)@"char",
@@ -435,19 +435,19 @@ namespace a.@class.b
 			));
 			// Message texts below are prefixes or suffixes: callers add the file name or path to
 			// complete them.
-			this.@ConfigOption20 = new PhpSmartReference((object)"Source filename contains invalid characters: ");
-			this.@ConfigOption21 = new PhpSmartReference((object)"Source filename is not valid file type: ");
-			this.@ConfigOption22 = new PhpSmartReference((object)"Source filename does not exist: ");
-			this.@ConfigOption23 = new PhpSmartReference((object)"Source folder contains a file named uploading.txt;ifyou are done with uploading the images please remove this file.");
-			this.@ConfigOption24 = new PhpSmartReference((object)"Source filename is not readable by PHP. Please change chmod: ");
-			this.@ConfigOption25 = new PhpSmartReference((object)"is not writeable by PHP. Please change chmod.");
-			this.@ConfigOption26 = new PhpSmartReference((object)"ImageMagick convert server path is not defined.");
-			this.@ConfigOption27 = new PhpSmartReference((object)"Image path contains invalid characters: ");
-			this.@ConfigOption28 = new PhpSmartReference((object)"Image path does not exist: ");
-			this.@ConfigOption29 = new PhpSmartReference((object)"Can not read size of the image: ");
-			this.@ConfigOption30 = new PhpSmartReference((object)" is not supported by GDlib. Use ImageMagick instead.");
-			this.@ConfigOption31 = new PhpSmartReference((object)"Note: please refer to instruction on how to switch off this dialog. (All popups can be disabled by setting disableAllMsg option to true in zoomConfig.inc.php)");
-			this.@ConfigOption32 = new PhpSmartReference((object)"This dialog appears only once and after");
+			this.@invalidSourceNameMessage = new PhpSmartReference((object)"Source filename contains invalid characters: ");
+			this.@invalidSourceTypeMessage = new PhpSmartReference((object)"Source filename is not valid file type: ");
+			this.@missingSourceMessage = new PhpSmartReference((object)"Source filename does not exist: ");
+			this.@uploadingMessage = new PhpSmartReference((object)"Source folder contains a file named uploading.txt;ifyou are done with uploading the images please remove this file.");
+			this.@unreadableSourceMessage = new PhpSmartReference((object)"Source filename is not readable by PHP. Please change chmod: ");
+			this.@notWritableMessage = new PhpSmartReference((object)"is not writeable by PHP. Please change chmod.");
+			this.@convertPathMissingMessage = new PhpSmartReference((object)"ImageMagick convert server path is not defined.");
+			this.@invalidPathMessage = new PhpSmartReference((object)"Image path contains invalid characters: ");
+			this.@missingPathMessage = new PhpSmartReference((object)"Image path does not exist: ");
+			this.@unreadableSizeMessage = new PhpSmartReference((object)"Can not read size of the image: ");
+			this.@gdUnsupportedMessage = new PhpSmartReference((object)" is not supported by GDlib. Use ImageMagick instead.");
+			this.@dialogNoteMessage = new PhpSmartReference((object)"Note: please refer to instruction on how to switch off this dialog. (All popups can be disabled by setting disableAllMsg option to true in zoomConfig.inc.php)");
+			this.@dialogOnceMessage = new PhpSmartReference((object)"This dialog appears only once and after");
 			this.@ConfigOption33 = new PhpSmartReference((object)new PhpArray(0, 0));
 			// A list of licence tier names in lower case.
 			this.@ConfigOption34 = new PhpSmartReference((object)(new PhpArray(6, 0)

@@ -48,11 +48,11 @@ namespace a.@class.b {
 			return Operators.StrictEquality(ext, false) ? "" : PhpStrings.ToLower(Convert.ObjectToString(ext));
 		}
 
-		// The extension is one of the accepted lists (ConfigOption17 or ConfigOption18).
+		// The extension is one of the accepted lists (gdImageTypes or alphaImageTypes).
 		private object IsImageExtension(ScriptContext context, object name) {
 			object ext = this.GetLowerExtension(context, PhpVariable.Copy(name, CopyReason.PassedByCopy));
-			PhpArray first = Operators.GetObjectFieldDirect(this, this.ConfigOption17, "defdf2ead32f5a5b33016367569a50ceae6", TypeDesc, false) as PhpArray;
-			PhpArray second = Operators.GetObjectFieldDirect(this, this.ConfigOption18, "defdd57219f31174bf69d9c1ac47fbea474", TypeDesc, false) as PhpArray;
+			PhpArray first = Operators.GetObjectFieldDirect(this, this.gdImageTypes, "defdf2ead32f5a5b33016367569a50ceae6", TypeDesc, false) as PhpArray;
+			PhpArray second = Operators.GetObjectFieldDirect(this, this.alphaImageTypes, "defdd57219f31174bf69d9c1ac47fbea474", TypeDesc, false) as PhpArray;
 			return Convert.ObjectToBoolean(ext) && ((first != null && PhpArrays.InArray(ext, first)) || (second != null && PhpArrays.InArray(ext, second)));
 		}
 

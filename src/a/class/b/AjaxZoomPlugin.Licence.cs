@@ -139,12 +139,12 @@ namespace a.@class.b {
 			return "jQuery.fn.axZm.deaktZoomIn();jQuery.fn.axZm.deaktCrop();";
 		}
 
-		// ConfigOption17 lists what GD reads: each ConfigOption18 format that has a GD reader
+		// gdImageTypes lists what GD reads: each alphaImageTypes format that has a GD reader
 		// (imagecreatefrom<ext>) joins it; the others (psd) stay ImageMagick-only.
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		private object RegisterImageFormats(ScriptContext context) {
-			PhpArray gd = Operators.GetObjectFieldDirect(this, ConfigOption17, "defdf2ead32f5a5b33016367569a50ceae6", TypeDesc, false) as PhpArray;
-			PhpArray other = Operators.GetObjectFieldDirect(this, ConfigOption18, "defdd57219f31174bf69d9c1ac47fbea474", TypeDesc, false) as PhpArray;
+			PhpArray gd = Operators.GetObjectFieldDirect(this, gdImageTypes, "defdf2ead32f5a5b33016367569a50ceae6", TypeDesc, false) as PhpArray;
+			PhpArray other = Operators.GetObjectFieldDirect(this, alphaImageTypes, "defdd57219f31174bf69d9c1ac47fbea474", TypeDesc, false) as PhpArray;
 			if (gd == null || other == null) {
 				return null;
 			}
@@ -154,7 +154,7 @@ namespace a.@class.b {
 					gd.Add(formats.Value);
 				}
 			}
-			Operators.SetObjectFieldDirect(gd, this, ConfigOption17, "defdf2ead32f5a5b33016367569a50ceae6", TypeDesc);
+			Operators.SetObjectFieldDirect(gd, this, gdImageTypes, "defdf2ead32f5a5b33016367569a50ceae6", TypeDesc);
 			return null;
 		}
 
@@ -184,11 +184,11 @@ namespace a.@class.b {
 			return null;
 		}
 
-		// Keeps config tileSize for GetTileRoot; without a positive one, the class default ConfigOption04 (256).
+		// Keeps config tileSize for GetTileRoot; without a positive one, the class default defaultTileSize (256).
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		private object ConfigureErrorReporting(ScriptContext context, object tileSize) {
 			int size = PhpVariables.IntVal(PhpVariable.Copy(tileSize, CopyReason.PassedByCopy));
-			this.tileSizeSetting = size > 0 ? (object)size : ConfigOption04.Value;
+			this.tileSizeSetting = size > 0 ? (object)size : defaultTileSize.Value;
 			return null;
 		}
 	}

@@ -74,7 +74,7 @@ namespace a.@class.b {
 			return Regex.IsMatch(color, "^(#([0-9A-Fa-f]{3}){1,2}|[A-Za-z]+)$") ? color : "#FFFFFF";
 		}
 
-		// GD: a png output (pngMod) of a source that can hold alpha (ConfigOption18, ext or the
+		// GD: a png output (pngMod) of a source that can hold alpha (alphaImageTypes, ext or the
 		// extension of srcFile) keeps it when pngKeepTransp is set: no blending, alpha saved,
 		// transparent fill. Otherwise dst is filled with the background colour (GD knows colour
 		// names only as black and white). outExt, when given, stands in for pngMod. Returns dst.
@@ -84,7 +84,7 @@ namespace a.@class.b {
 			zoom = PhpVariable.Copy(zoom, CopyReason.PassedByCopy);
 			ext = Convert.ObjectToBoolean(ext) ? PhpVariable.Copy(ext, CopyReason.PassedByCopy) : this.GetLowerExtension(context, srcFile);
 			outExt = outExt != Arg.Default ? PhpVariable.Copy(outExt, CopyReason.PassedByCopy) : this.pngMod(context, zoom, Arg.Default, Arg.Default);
-			PhpArray alphaFormats = Operators.GetObjectFieldDirect(this, this.ConfigOption18, "defdd57219f31174bf69d9c1ac47fbea474", TypeDesc, false) as PhpArray;
+			PhpArray alphaFormats = Operators.GetObjectFieldDirect(this, this.alphaImageTypes, "defdd57219f31174bf69d9c1ac47fbea474", TypeDesc, false) as PhpArray;
 			object color;
 			if (PhpComparer.CompareEq(outExt, "png") && Convert.ObjectToBoolean(OutCfg(zoom, "pngKeepTransp")) && alphaFormats != null && PhpArrays.InArray(ext, alphaFormats)) {
 				OutGd(context, "imagealphablending", ref RoutineDesc017, dst, false);

@@ -235,7 +235,7 @@ namespace a.@class.b {
 									endTime = PhpDateTime.MicroTime(true);
 									// The number of decimals comes from a config field. A value of
 									// 2 gives the format "%.2f", so 1.2345 seconds shows as 1.23.
-									elapsed = (PhpStrings.Format(Convert.ObjectToString(Operators.Concat(new object[] { @"%.", Operators.GetObjectFieldDirect(this, this.ConfigOption05, "defa2aacbd15b619a9b9e5581a6c33bd2b1", TypeDesc, false), @"f" })), new object[] { Operators.Subtract(endTime, startTime) }) ?? (object)false);
+									elapsed = (PhpStrings.Format(Convert.ObjectToString(Operators.Concat(new object[] { @"%.", Operators.GetObjectFieldDirect(this, this.timeDecimals, "defa2aacbd15b619a9b9e5581a6c33bd2b1", TypeDesc, false), @"f" })), new object[] { Operators.Subtract(endTime, startTime) }) ?? (object)false);
 									message = Operators.Concat(new object[] { @"Image tiles must have been converted. Time needed: ", elapsed, @" seconds. " });
 									// The hint about tile size is appended whenever tileSize is
 									// anything other than 256.

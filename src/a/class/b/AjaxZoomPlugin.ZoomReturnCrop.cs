@@ -44,14 +44,14 @@ namespace a.@class.b {
 						PhpException.InvalidImplicitCast(temp, "array", "array_push");
 					}
 					else {
-						PhpArrays.Push((PhpArray)temp, new object[] { PHP.Core.PhpVariable.Copy(Operators.Concat(new object[] { Operators.GetObjectFieldDirect(this, ConfigOption21, "defb5db5e75dec0a70c117caf45469263f1", TypeDesc, false), Operators.GetVariable(context, locals, "defa425da0874c0d2ae9ab05c45fbcc27cd"), " " }), PHP.Core.CopyReason.Assigned) });
+						PhpArrays.Push((PhpArray)temp, new object[] { PHP.Core.PhpVariable.Copy(Operators.Concat(new object[] { Operators.GetObjectFieldDirect(this, invalidSourceTypeMessage, "defb5db5e75dec0a70c117caf45469263f1", TypeDesc, false), Operators.GetVariable(context, locals, "defa425da0874c0d2ae9ab05c45fbcc27cd"), " " }), PHP.Core.CopyReason.Assigned) });
 					}
 				}
 
 				Operators.SetVariable(context, locals, "def32b4ce08167921f74401a56b34c2e022", PHP.Core.PhpVariable.Copy(this.GetLowerExtension(context, Operators.GetVariable(context, locals, "defa425da0874c0d2ae9ab05c45fbcc27cd")), PHP.Core.CopyReason.PassedByCopy));
 				if (!Convert.ObjectToBoolean(Operators.GetItemExact(Operators.GetItemExact(Operators.GetVariable(context, locals, "defc9333b63a21332bf88ddc0247c05d60f"), "config", Operators.GetItemKinds.Get, -739161696), "im", Operators.GetItemKinds.Get, -840058937))) {
 					value = Operators.GetVariable(context, locals, "def32b4ce08167921f74401a56b34c2e022");
-					temp = Operators.GetObjectFieldDirect(this, ConfigOption17, "defdf2ead32f5a5b33016367569a50ceae6", TypeDesc, false);
+					temp = Operators.GetObjectFieldDirect(this, gdImageTypes, "defdf2ead32f5a5b33016367569a50ceae6", TypeDesc, false);
 					if (temp != null && !(temp is PhpArray)) {
 						PhpException.InvalidImplicitCast(temp, "array", "in_array");
 						found = false;
@@ -65,7 +65,7 @@ namespace a.@class.b {
 							PhpException.InvalidImplicitCast(temp, "array", "array_push");
 						}
 						else {
-							PhpArrays.Push((PhpArray)temp, new object[] { PHP.Core.PhpVariable.Copy(Operators.Concat(Operators.GetVariable(context, locals, "def32b4ce08167921f74401a56b34c2e022"), Operators.GetObjectFieldDirect(this, ConfigOption30, "defeb1f6aa6d5093508f60bc1ed6feb755d", TypeDesc, false)), PHP.Core.CopyReason.Assigned) });
+							PhpArrays.Push((PhpArray)temp, new object[] { PHP.Core.PhpVariable.Copy(Operators.Concat(Operators.GetVariable(context, locals, "def32b4ce08167921f74401a56b34c2e022"), Operators.GetObjectFieldDirect(this, gdUnsupportedMessage, "defeb1f6aa6d5093508f60bc1ed6feb755d", TypeDesc, false)), PHP.Core.CopyReason.Assigned) });
 						}
 					}
 				}
@@ -76,7 +76,7 @@ namespace a.@class.b {
 						PhpException.InvalidImplicitCast(temp, "array", "array_push");
 					}
 					else {
-						PhpArrays.Push((PhpArray)temp, new object[] { PHP.Core.PhpVariable.Copy(Operators.Concat(new object[] { Operators.GetObjectFieldDirect(this, ConfigOption20, "deffd64ca9e1cd3a2669c3e32d36b7b4713", TypeDesc, false), Operators.GetVariable(context, locals, "defa425da0874c0d2ae9ab05c45fbcc27cd"), " " }), PHP.Core.CopyReason.Assigned) });
+						PhpArrays.Push((PhpArray)temp, new object[] { PHP.Core.PhpVariable.Copy(Operators.Concat(new object[] { Operators.GetObjectFieldDirect(this, invalidSourceNameMessage, "deffd64ca9e1cd3a2669c3e32d36b7b4713", TypeDesc, false), Operators.GetVariable(context, locals, "defa425da0874c0d2ae9ab05c45fbcc27cd"), " " }), PHP.Core.CopyReason.Assigned) });
 					}
 				}
 
@@ -86,7 +86,7 @@ namespace a.@class.b {
 						PhpException.InvalidImplicitCast(temp, "array", "array_push");
 					}
 					else {
-						PhpArrays.Push((PhpArray)temp, new object[] { PHP.Core.PhpVariable.Copy(Operators.Concat(new object[] { Operators.GetObjectFieldDirect(this, ConfigOption27, "defd768e9cd9cca627a355106cb4eb33b0a", TypeDesc, false), Operators.GetVariable(context, locals, "def1f5adca8bd556d468f03be3b4b3c170d"), " " }), PHP.Core.CopyReason.Assigned) });
+						PhpArrays.Push((PhpArray)temp, new object[] { PHP.Core.PhpVariable.Copy(Operators.Concat(new object[] { Operators.GetObjectFieldDirect(this, invalidPathMessage, "defd768e9cd9cca627a355106cb4eb33b0a", TypeDesc, false), Operators.GetVariable(context, locals, "def1f5adca8bd556d468f03be3b4b3c170d"), " " }), PHP.Core.CopyReason.Assigned) });
 					}
 				}
 
@@ -129,7 +129,7 @@ namespace a.@class.b {
 							PhpException.InvalidImplicitCast(temp, "array", "array_push");
 						}
 						else {
-							PhpArrays.Push((PhpArray)temp, new object[] { PHP.Core.PhpVariable.Copy(Operators.Concat(Operators.GetObjectFieldDirect(this, ConfigOption28, "def8aa79d835045235ebf4ba24dddca25a2", TypeDesc, false), Operators.GetItemExact(Operators.GetItemExact(Operators.GetVariable(context, locals, "defc9333b63a21332bf88ddc0247c05d60f"), "config", Operators.GetItemKinds.Get, -739161696), "picDir", Operators.GetItemKinds.Get, -2051042536)), PHP.Core.CopyReason.Assigned) });
+							PhpArrays.Push((PhpArray)temp, new object[] { PHP.Core.PhpVariable.Copy(Operators.Concat(Operators.GetObjectFieldDirect(this, missingPathMessage, "def8aa79d835045235ebf4ba24dddca25a2", TypeDesc, false), Operators.GetItemExact(Operators.GetItemExact(Operators.GetVariable(context, locals, "defc9333b63a21332bf88ddc0247c05d60f"), "config", Operators.GetItemKinds.Get, -739161696), "picDir", Operators.GetItemKinds.Get, -2051042536)), PHP.Core.CopyReason.Assigned) });
 						}
 					}
 
@@ -139,7 +139,7 @@ namespace a.@class.b {
 							PhpException.InvalidImplicitCast(temp, "array", "array_push");
 						}
 						else {
-							PhpArrays.Push((PhpArray)temp, new object[] { PHP.Core.PhpVariable.Copy(Operators.Concat(new object[] { Operators.GetObjectFieldDirect(this, ConfigOption22, "def3466b9ed983ac8bf16dd6160d34e9b18", TypeDesc, false), Operators.GetItemExact(Operators.GetItemExact(Operators.GetVariable(context, locals, "defc9333b63a21332bf88ddc0247c05d60f"), "config", Operators.GetItemKinds.Get, -739161696), "picDir", Operators.GetItemKinds.Get, -2051042536), Operators.GetItemExact(Operators.GetItemExact(Operators.GetVariable(context, locals, "defc9333b63a21332bf88ddc0247c05d60f"), "config", Operators.GetItemKinds.Get, -739161696), "orgImgName", Operators.GetItemKinds.Get, 1527862276), " " }), PHP.Core.CopyReason.Assigned) });
+							PhpArrays.Push((PhpArray)temp, new object[] { PHP.Core.PhpVariable.Copy(Operators.Concat(new object[] { Operators.GetObjectFieldDirect(this, missingSourceMessage, "def3466b9ed983ac8bf16dd6160d34e9b18", TypeDesc, false), Operators.GetItemExact(Operators.GetItemExact(Operators.GetVariable(context, locals, "defc9333b63a21332bf88ddc0247c05d60f"), "config", Operators.GetItemKinds.Get, -739161696), "picDir", Operators.GetItemKinds.Get, -2051042536), Operators.GetItemExact(Operators.GetItemExact(Operators.GetVariable(context, locals, "defc9333b63a21332bf88ddc0247c05d60f"), "config", Operators.GetItemKinds.Get, -739161696), "orgImgName", Operators.GetItemKinds.Get, 1527862276), " " }), PHP.Core.CopyReason.Assigned) });
 						}
 					}
 
@@ -278,7 +278,7 @@ namespace a.@class.b {
 				Operators.SetVariable(context, locals, "def32b4ce08167921f74401a56b34c2e022", PHP.Core.PhpVariable.Copy(this.GetLowerExtension(context, Operators.GetVariable(context, locals, "defd560df1ee6ac90170138f61d7e9fec38")), PHP.Core.CopyReason.PassedByCopy));
 				if (!Convert.ObjectToBoolean(Operators.GetItemExact(Operators.GetItemExact(Operators.GetVariable(context, locals, "defc9333b63a21332bf88ddc0247c05d60f"), "config", Operators.GetItemKinds.Get, -739161696), "im", Operators.GetItemKinds.Get, -840058937))) {
 					value = Operators.GetVariable(context, locals, "def32b4ce08167921f74401a56b34c2e022");
-					temp = Operators.GetObjectFieldDirect(this, ConfigOption17, "defdf2ead32f5a5b33016367569a50ceae6", TypeDesc, false);
+					temp = Operators.GetObjectFieldDirect(this, gdImageTypes, "defdf2ead32f5a5b33016367569a50ceae6", TypeDesc, false);
 					if (temp != null && !(temp is PhpArray)) {
 						PhpException.InvalidImplicitCast(temp, "array", "in_array");
 						found = false;
@@ -292,7 +292,7 @@ namespace a.@class.b {
 							PhpException.InvalidImplicitCast(temp, "array", "array_push");
 						}
 						else {
-							PhpArrays.Push((PhpArray)temp, new object[] { PHP.Core.PhpVariable.Copy(Operators.Concat(Operators.GetVariable(context, locals, "def32b4ce08167921f74401a56b34c2e022"), Operators.GetObjectFieldDirect(this, ConfigOption30, "defeb1f6aa6d5093508f60bc1ed6feb755d", TypeDesc, false)), PHP.Core.CopyReason.Assigned) });
+							PhpArrays.Push((PhpArray)temp, new object[] { PHP.Core.PhpVariable.Copy(Operators.Concat(Operators.GetVariable(context, locals, "def32b4ce08167921f74401a56b34c2e022"), Operators.GetObjectFieldDirect(this, gdUnsupportedMessage, "defeb1f6aa6d5093508f60bc1ed6feb755d", TypeDesc, false)), PHP.Core.CopyReason.Assigned) });
 						}
 					}
 
@@ -304,7 +304,7 @@ namespace a.@class.b {
 						PhpException.InvalidImplicitCast(temp, "array", "array_push");
 					}
 					else {
-						PhpArrays.Push((PhpArray)temp, new object[] { PHP.Core.PhpVariable.Copy(Operators.Concat(Operators.GetItemExact(Operators.GetItemExact(Operators.GetVariable(context, locals, "defc9333b63a21332bf88ddc0247c05d60f"), "config", Operators.GetItemKinds.Get, -739161696), "tempDir", Operators.GetItemKinds.Get, -1080734105), Operators.GetObjectFieldDirect(this, ConfigOption25, "defc8b7cc7b0c6af54efb458ac41c6316fa", TypeDesc, false)), PHP.Core.CopyReason.Assigned) });
+						PhpArrays.Push((PhpArray)temp, new object[] { PHP.Core.PhpVariable.Copy(Operators.Concat(Operators.GetItemExact(Operators.GetItemExact(Operators.GetVariable(context, locals, "defc9333b63a21332bf88ddc0247c05d60f"), "config", Operators.GetItemKinds.Get, -739161696), "tempDir", Operators.GetItemKinds.Get, -1080734105), Operators.GetObjectFieldDirect(this, notWritableMessage, "defc8b7cc7b0c6af54efb458ac41c6316fa", TypeDesc, false)), PHP.Core.CopyReason.Assigned) });
 					}
 				}
 
@@ -814,7 +814,7 @@ namespace a.@class.b {
 											Operators.SetVariable(context, locals, "def25bf82befa1e206e48ffead30462ff19", "");
 											Operators.SetVariable(context, locals, "deff6d7022d02ebecf3d3b12aacad4ef7a3", "");
 											value = Operators.GetVariable(context, locals, "def32b4ce08167921f74401a56b34c2e022");
-											temp = Operators.GetObjectFieldDirect(this, ConfigOption18, "defdd57219f31174bf69d9c1ac47fbea474", TypeDesc, false);
+											temp = Operators.GetObjectFieldDirect(this, alphaImageTypes, "defdd57219f31174bf69d9c1ac47fbea474", TypeDesc, false);
 											if (temp != null && !(temp is PhpArray)) {
 												PhpException.InvalidImplicitCast(temp, "array", "in_array");
 												found = false;
@@ -944,7 +944,7 @@ namespace a.@class.b {
 								}
 
 								Operators.SetVariable(context, locals, "defc5b5790b8b74a68d0cde09c8f1080fc5", PHP.Library.PhpDateTime.MicroTime(true));
-								Operators.SetVariable(context, locals, "defa3c149391ffc055dbab3d968689307d6", PHP.Library.PhpStrings.Format(Convert.ObjectToString(Operators.Concat(new object[]{ "%.", Operators.GetObjectFieldDirect(this, ConfigOption05, "defa2aacbd15b619a9b9e5581a6c33bd2b1", TypeDesc, false), "f" })), new object[] { Operators.Subtract(Operators.GetVariable(context, locals, "defc5b5790b8b74a68d0cde09c8f1080fc5"), Operators.GetVariable(context, locals, "def5b2a579f62087d17d79ce59f3de5f6d1")) }) ?? (object)false);
+								Operators.SetVariable(context, locals, "defa3c149391ffc055dbab3d968689307d6", PHP.Library.PhpStrings.Format(Convert.ObjectToString(Operators.Concat(new object[]{ "%.", Operators.GetObjectFieldDirect(this, timeDecimals, "defa2aacbd15b619a9b9e5581a6c33bd2b1", TypeDesc, false), "f" })), new object[] { Operators.Subtract(Operators.GetVariable(context, locals, "defc5b5790b8b74a68d0cde09c8f1080fc5"), Operators.GetVariable(context, locals, "def5b2a579f62087d17d79ce59f3de5f6d1")) }) ?? (object)false);
 								if (PhpComparer.CompareEq(Operators.GetVariable(context, locals, "defa3c149391ffc055dbab3d968689307d6"), 0)) {
 									Operators.SetVariable(context, locals, "defa3c149391ffc055dbab3d968689307d6", 0.01);
 								}

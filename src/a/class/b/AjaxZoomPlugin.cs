@@ -23,9 +23,9 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	public PHP.Core.PhpReference ConfigOption03;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
-	PHP.Core.PhpReference ConfigOption04;
+	PHP.Core.PhpReference defaultTileSize;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
-	PHP.Core.PhpReference ConfigOption05;
+	PHP.Core.PhpReference timeDecimals;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
 	PHP.Core.PhpReference errorReportingLevel;
 	[EditorBrowsable(EditorBrowsableState.Never)]
@@ -51,37 +51,37 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
 	PHP.Core.PhpReference ConfigOption16;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
-	PHP.Core.PhpReference ConfigOption17;
+	PHP.Core.PhpReference gdImageTypes;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
-	PHP.Core.PhpReference ConfigOption18;
+	PHP.Core.PhpReference alphaImageTypes;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
-	PHP.Core.PhpReference ConfigOption19;
+	PHP.Core.PhpReference subfolderStructures;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
-	PHP.Core.PhpReference ConfigOption20;
+	PHP.Core.PhpReference invalidSourceNameMessage;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
-	PHP.Core.PhpReference ConfigOption21;
+	PHP.Core.PhpReference invalidSourceTypeMessage;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
-	PHP.Core.PhpReference ConfigOption22;
+	PHP.Core.PhpReference missingSourceMessage;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
-	PHP.Core.PhpReference ConfigOption23;
+	PHP.Core.PhpReference uploadingMessage;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
-	PHP.Core.PhpReference ConfigOption24;
+	PHP.Core.PhpReference unreadableSourceMessage;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
-	PHP.Core.PhpReference ConfigOption25;
+	PHP.Core.PhpReference notWritableMessage;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
-	PHP.Core.PhpReference ConfigOption26;
+	PHP.Core.PhpReference convertPathMissingMessage;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
-	PHP.Core.PhpReference ConfigOption27;
+	PHP.Core.PhpReference invalidPathMessage;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
-	PHP.Core.PhpReference ConfigOption28;
+	PHP.Core.PhpReference missingPathMessage;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
-	PHP.Core.PhpReference ConfigOption29;
+	PHP.Core.PhpReference unreadableSizeMessage;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
-	PHP.Core.PhpReference ConfigOption30;
+	PHP.Core.PhpReference gdUnsupportedMessage;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
-	PHP.Core.PhpReference ConfigOption31;
+	PHP.Core.PhpReference dialogNoteMessage;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
-	PHP.Core.PhpReference ConfigOption32;
+	PHP.Core.PhpReference dialogOnceMessage;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
 	PHP.Core.PhpReference ConfigOption33;
 	[EditorBrowsable(EditorBrowsableState.Never), PhpHasInitValue]
