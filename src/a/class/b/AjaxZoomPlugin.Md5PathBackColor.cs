@@ -31,26 +31,24 @@ namespace a.@class.b
 
 			// Characters that are unsafe in file paths or URLs; each is replaced by "_" when name
 			// characters are used as folder names.
-			PHP.Core.PhpArray @__list = new PHP.Core.PhpArray(17, 0);
-			@__list.AddToEnd(@"\");
-			@__list.AddToEnd(@"/");
-			@__list.AddToEnd(@"?");
-			@__list.AddToEnd(@"%");
-			@__list.AddToEnd(@"*");
-			@__list.AddToEnd(@":");
-			@__list.AddToEnd(@"""");
-			@__list.AddToEnd(@"<");
-			@__list.AddToEnd(@">");
-			@__list.AddToEnd(@".");
-			@__list.AddToEnd(@",");
-			@__list.AddToEnd(@"|");
-			@__list.AddToEnd(@"(");
-			@__list.AddToEnd(@")");
-			@__list.AddToEnd(@"&");
-			@__list.AddToEnd(@"=");
-			@__list.AddToEnd(@" ");
-			object /*plist*/ plist = @__list;
-
+			PHP.Core.PhpArray plist = new PHP.Core.PhpArray(17, 0);
+			plist.AddToEnd(@"\");
+			plist.AddToEnd(@"/");
+			plist.AddToEnd(@"?");
+			plist.AddToEnd(@"%");
+			plist.AddToEnd(@"*");
+			plist.AddToEnd(@":");
+			plist.AddToEnd(@"""");
+			plist.AddToEnd(@"<");
+			plist.AddToEnd(@">");
+			plist.AddToEnd(@".");
+			plist.AddToEnd(@",");
+			plist.AddToEnd(@"|");
+			plist.AddToEnd(@"(");
+			plist.AddToEnd(@")");
+			plist.AddToEnd(@"&");
+			plist.AddToEnd(@"=");
+			plist.AddToEnd(@" ");
 			object /*md*/ md;
 
 			object /*a*/ a;
@@ -160,18 +158,14 @@ namespace a.@class.b
 				// "abc" splits into "ab" and "c", giving "ab/c_/".
 				if (PHP.Core.PhpComparer.CompareEq((object)(PHP.Library.PhpStrings.Length(x)), 1))
 				{
-					string lib_Php_Core_LocalGlobal_2;
-					lib_Php_Core_LocalGlobal_2 = @"_";
-					x = PHP.Core.Operators.Append(x, lib_Php_Core_LocalGlobal_2);
+					x = PHP.Core.Operators.Append(x, @"_");
 				}
 
 				y = PHP.Library.PhpStrings.Replace(plist, @"_", PHP.Core.Operators.GetItem(tmp, 1, PHP.Core.Operators.GetItemKinds.Get));
 
 				if (PHP.Core.PhpComparer.CompareEq((object)(PHP.Library.PhpStrings.Length(y)), 1))
 				{
-					string lib_Php_Core_LocalGlobal_3;
-					lib_Php_Core_LocalGlobal_3 = @"_";
-					y = PHP.Core.Operators.Append(y, lib_Php_Core_LocalGlobal_3);
+					y = PHP.Core.Operators.Append(y, @"_");
 				}
 
 
@@ -211,9 +205,9 @@ namespace a.@class.b
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public object getBackColor(PHP.Core.ScriptContext/*!*/ context, object images, object /*string?*/ specifyImagePath)
 		{
-			PHP.Core.PhpReference __v_out = new PHP.Core.PhpReference() /*out*/;
-			PHP.Core.PhpReference __v_retVal = new PHP.Core.PhpReference() /*out*/;
-			PHP.Core.PhpReference __v_retNum = new PHP.Core.PhpReference() /*out*/;
+			PHP.Core.PhpReference output = new PHP.Core.PhpReference() /*out*/;
+			PHP.Core.PhpReference image = new PHP.Core.PhpReference() /*out*/;
+			PHP.Core.PhpReference exitCode = new PHP.Core.PhpReference() /*out*/;
 			images = PHP.Core.PhpVariable.Copy(images, PHP.Core.CopyReason.PassedByCopy);
 			specifyImagePath = PHP.Core.PhpVariable.Copy(specifyImagePath, PHP.Core.CopyReason.PassedByCopy);
 
@@ -280,24 +274,22 @@ namespace a.@class.b
 						// taken as the colour as printed by the converter, not reformatted to
 						// rgb().
 						command = PHP.Core.Convert.ObjectToString(PHP.Core.Operators.Concat(new object[] { PHP.Core.PhpVariable.Copy(this.whichConvert(context, (PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(images, @"config", PHP.Core.Operators.GetItemKinds.Get, -739161696), @"imPath", PHP.Core.Operators.GetItemKinds.Get, 1399084899))), PHP.Core.CopyReason.ReturnedByCopy), @" '", quotedPath, @"' -format '%[pixel: u.p{3,3}]' info:" }));
-						PHP.Core.PhpReference /*aOut*/ lib_Php_Core_LocalGlobal_4 = @__v_out;
-						PHP.Core.PhpArray lib_Php_Core_LocalGlobal_5 = lib_Php_Core_LocalGlobal_4.value as PHP.Core.PhpArray;
-						PHP.Core.PhpReference lib_Php_Core_LocalGlobal_6 = (__v_retNum);
-						int lib_Php_Core_LocalGlobal_7;
-						string lib_Php_Core_LocalGlobal_8 = PHP.Library.Shell.Exec(command, ref lib_Php_Core_LocalGlobal_5, out lib_Php_Core_LocalGlobal_7);
-						lib_Php_Core_LocalGlobal_4.value = lib_Php_Core_LocalGlobal_5;
-						lib_Php_Core_LocalGlobal_6.value = lib_Php_Core_LocalGlobal_7;
+						PHP.Core.PhpArray lines = output.value as PHP.Core.PhpArray;
+						int status;
+						PHP.Library.Shell.Exec(command, ref lines, out status);
+						output.value = lines;
+						exitCode.value = status;
 						// Element 0 of the collected output lines; if the command printed nothing
 						// this read yields no value.
-						color = PHP.Core.Operators.GetItem((object)__v_out.value, 0, PHP.Core.Operators.GetItemKinds.Get);
+						color = PHP.Core.Operators.GetItem(output.value, 0, PHP.Core.Operators.GetItemKinds.Get);
 					}
 					else
 					{
-						__v_retVal.value = PHP.Core.PhpVariable.Copy(this.LoadGdImage(context, false, path, images), PHP.Core.CopyReason.ReturnedByCopy);
+						image.value = PHP.Core.PhpVariable.Copy(this.LoadGdImage(context, false, path, images), PHP.Core.CopyReason.ReturnedByCopy);
 						// Pushes the image plus the coordinates 3,3 as arguments for imagecolorat,
 						// matching the pixel read on the converter branch.
-						context.Stack.AddFrame(__v_retVal, 3, 3);
-						rgb = PHP.Core.ScriptContext.CallValue((System.Collections.Generic.Dictionary<string, object>)null, (PHP.Core.NamingContext)null, (object)"imagecolorat", (string)null, ref ImageColorAtDesc, context);
+						context.Stack.AddFrame(image, 3, 3);
+						rgb = PHP.Core.ScriptContext.CallValue(null, null, "imagecolorat", null, ref ImageColorAtDesc, context);
 						// For a truecolor image the value is 0xRRGGBB. Example: 0x336699 gives
 						// r=51, g=102, b=153, so the result is "rgb(51,102,153)".
 						r = PHP.Core.Operators.BitOperation(PHP.Core.Operators.ShiftRight(rgb, 16), 255, PHP.Core.Operators.BitOp.And);
