@@ -89,8 +89,8 @@ namespace a.@class.b
 			object @scount, @elem, @filePath, @scount2, @file2Path;
 			// Slashes are normalized with "remove" on openTag and on openTag+dir so joining them
 			// yields one path string for the glob calls.
-			@openTag = PhpVariable.Copy(this.@NormalizeSlashes(context, (object)@openTag, (object)"remove"), CopyReason.Assigned);
-			object/*!!*/ @subdir = PhpVariable.Copy(this.@NormalizeSlashes(context, (object)Operators.Concat((object)@openTag, (object)@dir), (object)"remove"), CopyReason.Assigned);
+			@openTag = PhpVariable.Copy(this.@NormalizeSlashes(context, @openTag, "remove"), CopyReason.Assigned);
+			object/*!!*/ @subdir = PhpVariable.Copy(this.@NormalizeSlashes(context, Operators.Concat(@openTag, @dir), "remove"), CopyReason.Assigned);
 			// Returns false, not an empty array, when openTag plus dir is not a directory, so
 			// callers must tell false apart from "no subfolders". Recursive calls hit this only if
 			// a listed folder vanished between glob and recursion.
@@ -107,31 +107,31 @@ namespace a.@class.b
 				if (@newtagOption != null)
 				{
 					@newtagOption = @newtagOption.EnsureItemIsArray(@"HOME");
-					@newtagOption?.SetArrayItemExact(@"DIR_NAME", (object)Operators.Concat(@"&#127968;", (object)@dir), 962332309);
+					@newtagOption?.SetArrayItemExact(@"DIR_NAME", Operators.Concat(@"&#127968;", @dir), 962332309);
 				}
 				@newtagOption = Operators.EnsureVariableIsArray(ref @newtagArr);
 				if (@newtagOption != null)
 				{
 					@newtagOption = @newtagOption.EnsureItemIsArray(@"HOME");
-					@newtagOption?.SetArrayItemExact(@"DIR_PATH", (object)PhpVariable.Copy(@dir, CopyReason.Unknown), -1261264028);
+					@newtagOption?.SetArrayItemExact(@"DIR_PATH", PhpVariable.Copy(@dir, CopyReason.Unknown), -1261264028);
 				}
 				@newtagOption = Operators.EnsureVariableIsArray(ref @newtagArr);
 				if (@newtagOption != null)
 				{
 					@newtagOption = @newtagOption.EnsureItemIsArray(@"HOME");
-					@newtagOption?.SetArrayItemExact(@"DIR_LEVEL", (object)0, 207281056);
+					@newtagOption?.SetArrayItemExact(@"DIR_LEVEL", 0, 207281056);
 				}
 				@newtagOption = Operators.EnsureVariableIsArray(ref @newtagArr);
 				if (@newtagOption != null)
 				{
 					@newtagOption = @newtagOption.EnsureItemIsArray(@"HOME");
-					@newtagOption?.SetArrayItemExact(@"DIR_KEY", (object)@"HOME", 2033684300);
+					@newtagOption?.SetArrayItemExact(@"DIR_KEY", @"HOME", 2033684300);
 				}
 			}
 			PHP.Core.IPhpEnumerable/*!*/ folders;
 
 			// OnlyDir limits the listing to folders, so files never become entries.
-			if ((folders = (object)PHP.Library.PhpGlob.@Glob(PHP.Core.Convert.ObjectToString((object)Operators.Concat((object)@subdir, (object)@"/*")), PHP.Library.PhpGlob.GlobOptions.OnlyDir) as PHP.Core.IPhpEnumerable) == null)
+			if ((folders = (object)PHP.Library.PhpGlob.@Glob(PHP.Core.Convert.ObjectToString(Operators.Concat(@subdir, @"/*")), PHP.Library.PhpGlob.GlobOptions.OnlyDir) as PHP.Core.IPhpEnumerable) == null)
 			{
 				PhpException.InvalidForeachArgument();
 			}
@@ -143,42 +143,42 @@ namespace a.@class.b
 					@filePath = folderEnumerator.Value;
 					// glob returns full paths; only the last segment after "/" is kept as the
 					// folder name.
-					@filePath = PhpVariable.Copy(this.@GetTextAfterLast(context, (object)"/", (object)PhpVariable.Copy(this.@NormalizeSlashes(context, @filePath, (object)"remove"), CopyReason.Assigned)), CopyReason.Assigned);
+					@filePath = PhpVariable.Copy(this.@GetTextAfterLast(context, "/", PhpVariable.Copy(this.@NormalizeSlashes(context, @filePath, "remove"), CopyReason.Assigned)), CopyReason.Assigned);
 					// A name is dropped when it is one of the fixed system names or when
 					// strstrRegexArray finds it in the caller's skip list. The same two tests are
 					// applied to grandchildren below, so DIR_SUB counts only folders that will
 					// actually appear.
-					if (!PHP.Library.PhpArrays.InArray(@filePath, @skipDir) && !PHP.Core.Convert.ObjectToBoolean((object)PhpVariable.Copy(this.@strstrRegexArray(context, @arrSkipDir, @filePath), CopyReason.Assigned)))
+					if (!PHP.Library.PhpArrays.InArray(@filePath, @skipDir) && !PHP.Core.Convert.ObjectToBoolean(PhpVariable.Copy(this.@strstrRegexArray(context, @arrSkipDir, @filePath), CopyReason.Assigned)))
 					{
 						@scount = Operators.Increment(@scount);
 						// Keys are parent key, "_" and a 1-based counter of kept folders, e.g.
 						// "1_3" for the third kept folder under key 1. Skipped folders do not
 						// advance the counter, so keys stay dense.
-						@elem = Operators.Concat((object)@key, @"_", (object)@scount);
+						@elem = Operators.Concat(@key, @"_", @scount);
 						@newtagOption = Operators.EnsureVariableIsArray(ref @newtagArr);
 						if (@newtagOption != null)
 						{
 							@newtagOption = @newtagOption.EnsureItemIsArray(@elem);
-							@newtagOption?.SetArrayItemExact(@"DIR_NAME", (object)PhpVariable.Copy(@filePath, CopyReason.Unknown), 962332309);
+							@newtagOption?.SetArrayItemExact(@"DIR_NAME", PhpVariable.Copy(@filePath, CopyReason.Unknown), 962332309);
 						}
 						@newtagOption = Operators.EnsureVariableIsArray(ref @newtagArr);
 						if (@newtagOption != null)
 						{
 							@newtagOption = @newtagOption.EnsureItemIsArray(@elem);
 							@newtagOption?.SetArrayItemExact(@"DIR_PATH", (object)PhpVariable.Copy(
-																					this.@NormalizeSlashes(context, (object)Operators.Concat((object)@dir, (object)@"/", (object)@filePath), (object)"remove"), CopyReason.Assigned), -1261264028);
+																					this.@NormalizeSlashes(context, Operators.Concat(@dir, @"/", @filePath), "remove"), CopyReason.Assigned), -1261264028);
 						}
 						@newtagOption = Operators.EnsureVariableIsArray(ref @newtagArr);
 						if (@newtagOption != null)
 						{
 							@newtagOption = @newtagOption.EnsureItemIsArray(@elem);
-							@newtagOption?.SetArrayItemExact(@"DIR_LEVEL", (object)PhpVariable.Copy(@level, CopyReason.Unknown), 207281056);
+							@newtagOption?.SetArrayItemExact(@"DIR_LEVEL", PhpVariable.Copy(@level, CopyReason.Unknown), 207281056);
 						}
 						@newtagOption = Operators.EnsureVariableIsArray(ref @newtagArr);
 						if (@newtagOption != null)
 						{
 							@newtagOption = @newtagOption.EnsureItemIsArray(@elem);
-							@newtagOption?.SetArrayItemExact(@"DIR_KEY", (object)PhpVariable.Copy(@elem, CopyReason.Unknown), 2033684300);
+							@newtagOption?.SetArrayItemExact(@"DIR_KEY", PhpVariable.Copy(@elem, CopyReason.Unknown), 2033684300);
 						}
 						@newtagOption = Operators.EnsureVariableIsArray(ref @newtagArr);
 						if (@newtagOption != null)
@@ -187,7 +187,7 @@ namespace a.@class.b
 							// The top call's key 1 has no entry of its own, so its children point
 							// to "HOME" instead. The comparison is strict, so key "1" given as a
 							// string would not be mapped.
-							@newtagOption?.SetArrayItemExact(@"DIR_PARENT", (object)PhpVariable.Copy(!Operators.StrictEquality(@key, (object)1) ? ((object)@key) : @"HOME", CopyReason.Unknown), -1750029194);
+							@newtagOption?.SetArrayItemExact(@"DIR_PARENT", PhpVariable.Copy(!Operators.StrictEquality(@key, 1) ? @key : @"HOME", CopyReason.Unknown), -1750029194);
 						}
 						// DIR_SUB counts the visible subfolders one level down only; it does not
 						// count deeper descendants.
@@ -195,7 +195,7 @@ namespace a.@class.b
 						PHP.Core.IPhpEnumerable/*!*/ subfolders;
 						// This second glob is a cheap count of the child's own subfolders, made
 						// before recursing into that child.
-						if ((subfolders = (object)PHP.Library.PhpGlob.@Glob(PHP.Core.Convert.ObjectToString((object)Operators.Concat((object)@subdir, @"/", (object)@filePath, @"/*")), PHP.Library.PhpGlob.GlobOptions.OnlyDir) as PHP.Core.IPhpEnumerable) == null)
+						if ((subfolders = (object)PHP.Library.PhpGlob.@Glob(PHP.Core.Convert.ObjectToString(Operators.Concat(@subdir, @"/", @filePath, @"/*")), PHP.Library.PhpGlob.GlobOptions.OnlyDir) as PHP.Core.IPhpEnumerable) == null)
 						{
 							PhpException.InvalidForeachArgument();
 						}
@@ -205,8 +205,8 @@ namespace a.@class.b
 							while (subfolderEnumerator.MoveNext())
 							{
 								@file2Path = subfolderEnumerator.Value;
-								@file2Path = PhpVariable.Copy(this.@GetTextAfterLast(context, (object)"/", (object)PhpVariable.Copy(this.@NormalizeSlashes(context, @file2Path, (object)"remove"), CopyReason.Assigned)), CopyReason.Assigned);
-								if (!PHP.Library.PhpArrays.InArray(@file2Path, @skipDir) && !PHP.Core.Convert.ObjectToBoolean((object)PhpVariable.Copy(this.@strstrRegexArray(context, @arrSkipDir, @file2Path), CopyReason.Assigned)))
+								@file2Path = PhpVariable.Copy(this.@GetTextAfterLast(context, "/", PhpVariable.Copy(this.@NormalizeSlashes(context, @file2Path, "remove"), CopyReason.Assigned)), CopyReason.Assigned);
+								if (!PHP.Library.PhpArrays.InArray(@file2Path, @skipDir) && !PHP.Core.Convert.ObjectToBoolean(PhpVariable.Copy(this.@strstrRegexArray(context, @arrSkipDir, @file2Path), CopyReason.Assigned)))
 								{
 									@scount2 = Operators.Increment(@scount2);
 								}
@@ -216,13 +216,13 @@ namespace a.@class.b
 						if (@newtagOption != null)
 						{
 							@newtagOption = @newtagOption.EnsureItemIsArray(@elem);
-							@newtagOption?.SetArrayItemExact(@"DIR_SUB", (object)PhpVariable.Copy(@scount2, CopyReason.Unknown), 824879287);
+							@newtagOption?.SetArrayItemExact(@"DIR_SUB", PhpVariable.Copy(@scount2, CopyReason.Unknown), 824879287);
 						}
 						// Recursion uses this folder's elem as the next key and level + 1, so a
 						// child of "1_2" gets keys like "1_2_1", "1_2_2", and the keys encode the
 						// path through the tree. Example: with default key 1, the second kept
 						// folder of the first top folder is "1_1_2".
-						@result = PhpVariable.Copy(this.@getDirTree(context, (object)PhpVariable.Copy(this.@NormalizeSlashes(context, (object)Operators.Concat((object)@dir, @"/", (object)@filePath), (object)"remove"), CopyReason.Assigned), @openTag, @arrSkipDir, @elem, (object)Operators.Add(@level, 1)), CopyReason.Assigned);
+						@result = PhpVariable.Copy(this.@getDirTree(context, PhpVariable.Copy(this.@NormalizeSlashes(context, Operators.Concat(@dir, @"/", @filePath), "remove"), CopyReason.Assigned), @openTag, @arrSkipDir, @elem, Operators.Add(@level, 1)), CopyReason.Assigned);
 						// An empty or false result adds nothing. Otherwise the children are merged
 						// after the current entries, so the flat array lists each folder right
 						// before its descendants, which dirOptions relies on for its order.
@@ -237,7 +237,7 @@ namespace a.@class.b
 								PhpException.InvalidImplicitCast(@result, "array", "array_merge");
 							else
 								mergedArr = PHP.Library.PhpArrays.Merge(newtagArray, resultArray);
-							@newtagArr = (PhpArray)(object)PhpVariable.Copy((object)mergedArr, CopyReason.Assigned);
+							@newtagArr = PhpVariable.Copy(mergedArr, CopyReason.Assigned);
 						}
 					}
 				}
@@ -250,7 +250,7 @@ namespace a.@class.b
 				if (@newtagOption != null)
 				{
 					@newtagOption = @newtagOption.EnsureItemIsArray(@"HOME");
-					@newtagOption?.SetArrayItemExact(@"DIR_SUB", (object)PhpVariable.Copy(@scount, CopyReason.Unknown), 824879287);
+					@newtagOption?.SetArrayItemExact(@"DIR_SUB", PhpVariable.Copy(@scount, CopyReason.Unknown), 824879287);
 				}
 			}
 			return @newtagArr;
@@ -310,9 +310,9 @@ namespace a.@class.b
 						@k = entryEnumerator.Key;
 						// Level 0 (HOME) gets no indent. Level n gets 4*(n-1) non-breaking spaces
 						// plus a branch glyph, e.g. level 3 gives 8 spaces.
-						if (!PhpComparer.CompareEq((object)Operators.GetItemExact(@v, @"DIR_LEVEL", Operators.GetItemKinds.Get, 207281056), 0))
+						if (!PhpComparer.CompareEq(Operators.GetItemExact(@v, @"DIR_LEVEL", Operators.GetItemKinds.Get, 207281056), 0))
 						{
-							@levelTab = Operators.Concat((object)PHP.Library.PhpStrings.Repeat((object)"&nbsp;", PHP.Core.Convert.ObjectToInteger((object)Operators.Multiply((object)Operators.Subtract((object)Operators.GetItemExact(@v, @"DIR_LEVEL", Operators.GetItemKinds.Get, 207281056), 1), 4))), @"&#9500;");
+							@levelTab = Operators.Concat(PHP.Library.PhpStrings.Repeat("&nbsp;", PHP.Core.Convert.ObjectToInteger(Operators.Multiply(Operators.Subtract(Operators.GetItemExact(@v, @"DIR_LEVEL", Operators.GetItemKinds.Get, 207281056), 1), 4))), @"&#9500;");
 						}
 						else
 						{
@@ -320,18 +320,18 @@ namespace a.@class.b
 						}
 						// The level goes into an opt_ class so styling can vary by depth. Key and
 						// name are inserted without escaping.
-						@newOption = Operators.Concat((object)@"<option class=""opt_", (object)Operators.GetItemExact(@v, @"DIR_LEVEL", Operators.GetItemKinds.Get, 207281056), (object)"\" value=\"", (object)@k, (object)"\"");
-						@str = Operators.Append((object)@str, (object)@newOption);
+						@newOption = Operators.Concat(@"<option class=""opt_", Operators.GetItemExact(@v, @"DIR_LEVEL", Operators.GetItemKinds.Get, 207281056), "\" value=\"", @k, "\"");
+						@str = Operators.Append(@str, @newOption);
 						// Loose comparison of selected with the key, so 1 and "1" both match. The
 						// default false never matches a non-empty string key, but it would loosely
 						// match key "" or 0.
-						if (PhpComparer.CompareEq((object)@selected, (object)@k))
+						if (PhpComparer.CompareEq(@selected, @k))
 						{
 							@addSel = @" selected";
-							@str = Operators.Append((object)@str, (object)@addSel);
+							@str = Operators.Append(@str, @addSel);
 						}
-						@newOption = Operators.Concat((object)">", (object)@levelTab, (object)" ", (object)Operators.GetItemExact(@v, @"DIR_NAME", Operators.GetItemKinds.Get, 962332309), (object)"</option>");
-						@str = Operators.Append((object)@str, (object)@newOption);
+						@newOption = Operators.Concat(">", @levelTab, " ", Operators.GetItemExact(@v, @"DIR_NAME", Operators.GetItemKinds.Get, 962332309), "</option>");
+						@str = Operators.Append(@str, @newOption);
 					}
 				}
 			}
@@ -394,9 +394,9 @@ namespace a.@class.b
 			this.@ConfigOption03 = new PhpSmartReference();
 			// Numeric and text defaults; the meaning of each option is set by the code that reads
 			// it.
-			this.@defaultTileSize = new PhpSmartReference((object)256);
-			this.@timeDecimals = new PhpSmartReference((object)2);
-			this.@errorReportingLevel = new PhpSmartReference((object)"E_ERROR");
+			this.@defaultTileSize = new PhpSmartReference(256);
+			this.@timeDecimals = new PhpSmartReference(2);
+			this.@errorReportingLevel = new PhpSmartReference("E_ERROR");
 			this.@ConfigOption06 = new PhpSmartReference();
 			this.@ConfigOption07 = new PhpSmartReference();
 			// Licence tiers are stored as "Tier:key" strings, one per option.
@@ -413,42 +413,42 @@ namespace a.@class.b
 			// and psd in the other.
 			this.@gdImageTypes = new PhpSmartReference((PhpArray) (new PhpArray(3, 0)
 			{
-				(object)@"jpg",
-				(object)@"jpeg",
-				(object)@"jpe"
+				@"jpg",
+				@"jpeg",
+				@"jpe"
 			}
 			));
 			this.@alphaImageTypes = new PhpSmartReference((PhpArray) (new PhpArray(3, 0)
 			{
-				(object)@"gif",
-				(object)@"png",
-				(object)@"psd"
+				@"gif",
+				@"png",
+				@"psd"
 			}
 			));
 			this.@subfolderStructures = new PhpSmartReference((PhpArray) (new PhpArray(4, 0)
 			{
-				(object)@"md5",
-				(object)@"char",
-				(object)@"md5_2",
-				(object)@"char_2"
+				@"md5",
+				@"char",
+				@"md5_2",
+				@"char_2"
 			}
 			));
 			// Message texts below are prefixes or suffixes: callers add the file name or path to
 			// complete them.
-			this.@invalidSourceNameMessage = new PhpSmartReference((object)"Source filename contains invalid characters: ");
-			this.@invalidSourceTypeMessage = new PhpSmartReference((object)"Source filename is not valid file type: ");
-			this.@missingSourceMessage = new PhpSmartReference((object)"Source filename does not exist: ");
-			this.@uploadingMessage = new PhpSmartReference((object)"Source folder contains a file named uploading.txt;ifyou are done with uploading the images please remove this file.");
-			this.@unreadableSourceMessage = new PhpSmartReference((object)"Source filename is not readable by PHP. Please change chmod: ");
-			this.@notWritableMessage = new PhpSmartReference((object)"is not writeable by PHP. Please change chmod.");
-			this.@convertPathMissingMessage = new PhpSmartReference((object)"ImageMagick convert server path is not defined.");
-			this.@invalidPathMessage = new PhpSmartReference((object)"Image path contains invalid characters: ");
-			this.@missingPathMessage = new PhpSmartReference((object)"Image path does not exist: ");
-			this.@unreadableSizeMessage = new PhpSmartReference((object)"Can not read size of the image: ");
-			this.@gdUnsupportedMessage = new PhpSmartReference((object)" is not supported by GDlib. Use ImageMagick instead.");
-			this.@dialogNoteMessage = new PhpSmartReference((object)"Note: please refer to instruction on how to switch off this dialog. (All popups can be disabled by setting disableAllMsg option to true in zoomConfig.inc.php)");
-			this.@dialogOnceMessage = new PhpSmartReference((object)"This dialog appears only once and after");
-			this.@ConfigOption33 = new PhpSmartReference((object)new PhpArray(0, 0));
+			this.@invalidSourceNameMessage = new PhpSmartReference("Source filename contains invalid characters: ");
+			this.@invalidSourceTypeMessage = new PhpSmartReference("Source filename is not valid file type: ");
+			this.@missingSourceMessage = new PhpSmartReference("Source filename does not exist: ");
+			this.@uploadingMessage = new PhpSmartReference("Source folder contains a file named uploading.txt;ifyou are done with uploading the images please remove this file.");
+			this.@unreadableSourceMessage = new PhpSmartReference("Source filename is not readable by PHP. Please change chmod: ");
+			this.@notWritableMessage = new PhpSmartReference("is not writeable by PHP. Please change chmod.");
+			this.@convertPathMissingMessage = new PhpSmartReference("ImageMagick convert server path is not defined.");
+			this.@invalidPathMessage = new PhpSmartReference("Image path contains invalid characters: ");
+			this.@missingPathMessage = new PhpSmartReference("Image path does not exist: ");
+			this.@unreadableSizeMessage = new PhpSmartReference("Can not read size of the image: ");
+			this.@gdUnsupportedMessage = new PhpSmartReference(" is not supported by GDlib. Use ImageMagick instead.");
+			this.@dialogNoteMessage = new PhpSmartReference("Note: please refer to instruction on how to switch off this dialog. (All popups can be disabled by setting disableAllMsg option to true in zoomConfig.inc.php)");
+			this.@dialogOnceMessage = new PhpSmartReference("This dialog appears only once and after");
+			this.@ConfigOption33 = new PhpSmartReference(new PhpArray(0, 0));
 			// A list of licence tier names in lower case.
 			this.@ConfigOption34 = new PhpSmartReference((object)(new PhpArray(6, 0)
 			{
@@ -461,9 +461,9 @@ namespace a.@class.b
 			}
 			));
 			var versionInfo = new PhpArray(0, 2);
-			versionInfo.SetArrayItemExact("number", (object)@"5.3.11", 1619055980);
-			versionInfo.SetArrayItemExact("date", (object)@"2019-03-01", 1272578818);
-			this.@version = new PhpSmartReference((object)versionInfo);
+			versionInfo.SetArrayItemExact("number", @"5.3.11", 1619055980);
+			versionInfo.SetArrayItemExact("date", @"2019-03-01", 1272578818);
+			this.@version = new PhpSmartReference(versionInfo);
 		}
 	}
 }

@@ -99,7 +99,7 @@ public sealed partial class AjaxZoomPlugin : PhpObject
         }
         else
         {
-            interlace = (object)false;
+            interlace = false;
         }
         if (PhpComparer.CompareEq(type, "png"))
         {
@@ -156,7 +156,7 @@ public sealed partial class AjaxZoomPlugin : PhpObject
         }
         else
         {
-            useIdentify = (object)false;
+            useIdentify = false;
         }
         if (skipSizeFile != Arg.Default)
         {
@@ -164,7 +164,7 @@ public sealed partial class AjaxZoomPlugin : PhpObject
         }
         else
         {
-            skipSizeFile = (object)false;
+            skipSizeFile = false;
         }
         // The size cache is a text file next to the image with its extension swapped for ".txt",
         // holding "WIDTHxHEIGHT", for example "800x600" for "a/b.jpg" read from "a/b.txt".
@@ -183,10 +183,10 @@ public sealed partial class AjaxZoomPlugin : PhpObject
                     // type slot holding 'width="800"' and the text slot holding 'height="600"'.
                     // The type slot therefore does not carry an IMAGETYPE constant here.
                     PhpArray cachedSize = new PhpArray(4, 0);
-                    ((PhpHashtable)(cachedSize)).AddToEnd((object)PhpVariables.IntVal(Operators.GetItem(parts, 0, Operators.GetItemKinds.Get)));
-                    ((PhpHashtable)(cachedSize)).AddToEnd((object)PhpVariables.IntVal(Operators.GetItem(parts, 1, Operators.GetItemKinds.Get)));
-                    ((PhpHashtable)(cachedSize)).AddToEnd((object)Operators.Concat(new object[] { "width=\"", Operators.GetItem(parts, 0, Operators.GetItemKinds.Get), "\"" }));
-                    ((PhpHashtable)(cachedSize)).AddToEnd((object)Operators.Concat(new object[] { "height=\"", Operators.GetItem(parts, 1, Operators.GetItemKinds.Get), "\"" }));
+                    cachedSize.AddToEnd(PhpVariables.IntVal(Operators.GetItem(parts, 0, Operators.GetItemKinds.Get)));
+                    cachedSize.AddToEnd(PhpVariables.IntVal(Operators.GetItem(parts, 1, Operators.GetItemKinds.Get)));
+                    cachedSize.AddToEnd(Operators.Concat(new object[] { "width=\"", Operators.GetItem(parts, 0, Operators.GetItemKinds.Get), "\"" }));
+                    cachedSize.AddToEnd(Operators.Concat(new object[] { "height=\"", Operators.GetItem(parts, 1, Operators.GetItemKinds.Get), "\"" }));
                     cachedSize.InplaceCopyOnReturn = true;
                     return cachedSize;
                 }
@@ -220,14 +220,14 @@ public sealed partial class AjaxZoomPlugin : PhpObject
                 if (PHP.Core.Convert.ObjectToBoolean(Operators.GetItem(parts, 0, Operators.GetItemKinds.Get)) && PHP.Core.Convert.ObjectToBoolean(Operators.GetItem(parts, 1, Operators.GetItemKinds.Get)))
                 {
                     PhpArray identifiedSize = new PhpArray(4, 0);
-                    ((PhpHashtable)(identifiedSize)).AddToEnd((object)PhpVariable.Copy(Operators.GetItem(parts, 0, Operators.GetItemKinds.Get), CopyReason.Assigned));
-                    ((PhpHashtable)(identifiedSize)).AddToEnd((object)PhpVariable.Copy(Operators.GetItem(parts, 1, Operators.GetItemKinds.Get), CopyReason.Assigned));
-                    ((PhpHashtable)(identifiedSize)).AddToEnd((object)Operators.Concat(new object[] { "width=\"", Operators.GetItem(parts, 0, Operators.GetItemKinds.Get), "\"" }));
-                    ((PhpHashtable)(identifiedSize)).AddToEnd((object)Operators.Concat(new object[] { "height=\"", Operators.GetItem(parts, 1, Operators.GetItemKinds.Get), "\"" }));
+                    identifiedSize.AddToEnd(PhpVariable.Copy(Operators.GetItem(parts, 0, Operators.GetItemKinds.Get), CopyReason.Assigned));
+                    identifiedSize.AddToEnd(PhpVariable.Copy(Operators.GetItem(parts, 1, Operators.GetItemKinds.Get), CopyReason.Assigned));
+                    identifiedSize.AddToEnd(Operators.Concat(new object[] { "width=\"", Operators.GetItem(parts, 0, Operators.GetItemKinds.Get), "\"" }));
+                    identifiedSize.AddToEnd(Operators.Concat(new object[] { "height=\"", Operators.GetItem(parts, 1, Operators.GetItemKinds.Get), "\"" }));
                     identifiedSize.InplaceCopyOnReturn = true;
                     return identifiedSize;
                 }
-                return (object)false;
+                return false;
             }
             // No output from identify gives null, while unusable output gives false, so callers
             // can tell these two apart.
@@ -235,7 +235,7 @@ public sealed partial class AjaxZoomPlugin : PhpObject
         }
         // With no image library and identify not asked for, the size cannot be found and false is
         // returned.
-        return (object)false;
+        return false;
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
@@ -294,11 +294,11 @@ public sealed partial class AjaxZoomPlugin : PhpObject
         data.SetArrayItemExact("sfS", PhpVariable.Copy(Operators.GetItemExact(Operators.GetItemExact(settings, "config", Operators.GetItemKinds.Get, -739161696), "subfolderStructure", Operators.GetItemKinds.Get, -338540020), CopyReason.Assigned), -1600652520);
         data.SetArrayItemExact("pngMode", PhpVariable.Copy(Operators.GetItemExact(Operators.GetItemExact(settings, "config", Operators.GetItemKinds.Get, -739161696), "pngMode", Operators.GetItemKinds.Get, -698460671), CopyReason.Assigned), -698460671);
         data.SetArrayItemExact("tileSize", PhpVariable.Copy(Operators.GetItemExact(Operators.GetItemExact(settings, "config", Operators.GetItemKinds.Get, -739161696), "tileSize", Operators.GetItemKinds.Get, -308098975), CopyReason.Assigned), -308098975);
-        data.SetArrayItemExact("thumb", (object)new PhpArray(0, 0), 61420069);
-        data.SetArrayItemExact("gallery", (object)new PhpArray(0, 0), -1529207925);
-        data.SetArrayItemExact("cache", (object)new PhpArray(0, 0), -1600024397);
-        data.SetArrayItemExact("map", (object)new PhpArray(0, 0), 227881117);
-        data.SetArrayItemExact("tiles", (object)false, 452223601);
+        data.SetArrayItemExact("thumb", new PhpArray(0, 0), 61420069);
+        data.SetArrayItemExact("gallery", new PhpArray(0, 0), -1529207925);
+        data.SetArrayItemExact("cache", new PhpArray(0, 0), -1600024397);
+        data.SetArrayItemExact("map", new PhpArray(0, 0), 227881117);
+        data.SetArrayItemExact("tiles", false, 452223601);
         data.InplaceCopyOnReturn = true;
         object result = data;
         return result;

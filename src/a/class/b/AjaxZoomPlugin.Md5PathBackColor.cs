@@ -18,7 +18,7 @@ namespace a.@class.b
 		public object md5path(PHP.Core.ScriptContext/*!*/ context, object /*string*/ md5, [System.Runtime.InteropServices.Optional] object pathFlag)
 		{
 			md5 = PHP.Core.PhpVariable.Copy(md5, PHP.Core.CopyReason.PassedByCopy);
-			if (pathFlag == (object)PHP.Core.Arg.Default)
+			if (pathFlag == PHP.Core.Arg.Default)
 			{
 				pathFlag = @"";
 			}
@@ -115,12 +115,12 @@ namespace a.@class.b
 				// After replacement, a character outside plist stays one byte; anything else,
 				// including a missing chunk for an empty or one-character name, becomes "_".
 				// Example: name "a" gives "a/_/".
-				if (!PHP.Core.PhpComparer.CompareEq((object)(PHP.Library.PhpStrings.Length(x)), 1))
+				if (!PHP.Core.PhpComparer.CompareEq(PHP.Library.PhpStrings.Length(x), 1))
 				{
 					x = @"_";
 				}
 
-				if (!PHP.Core.PhpComparer.CompareEq((object)(PHP.Library.PhpStrings.Length(y)), 1))
+				if (!PHP.Core.PhpComparer.CompareEq(PHP.Library.PhpStrings.Length(y), 1))
 				{
 					y = @"_";
 				}
@@ -156,14 +156,14 @@ namespace a.@class.b
 				// A single remaining character (a name of length 3, or an odd last chunk) is
 				// padded with "_" so both folder names stay two characters wide. Example: name
 				// "abc" splits into "ab" and "c", giving "ab/c_/".
-				if (PHP.Core.PhpComparer.CompareEq((object)(PHP.Library.PhpStrings.Length(x)), 1))
+				if (PHP.Core.PhpComparer.CompareEq(PHP.Library.PhpStrings.Length(x), 1))
 				{
 					x = PHP.Core.Operators.Append(x, @"_");
 				}
 
 				y = PHP.Library.PhpStrings.Replace(plist, @"_", PHP.Core.Operators.GetItem(tmp, 1, PHP.Core.Operators.GetItemKinds.Get));
 
-				if (PHP.Core.PhpComparer.CompareEq((object)(PHP.Library.PhpStrings.Length(y)), 1))
+				if (PHP.Core.PhpComparer.CompareEq(PHP.Library.PhpStrings.Length(y), 1))
 				{
 					y = PHP.Core.Operators.Append(y, @"_");
 				}
@@ -238,15 +238,15 @@ namespace a.@class.b
 				// and the method returns "".
 				if (PHP.Library.PhpVariables.IsNumeric(specifyImagePath))
 				{
-					if (PHP.Library.PhpFile.Exists(PHP.Core.Convert.ObjectToString(PHP.Core.Operators.Concat((object)(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(images, @"config", PHP.Core.Operators.GetItemKinds.Get, -739161696), @"thumbDir", PHP.Core.Operators.GetItemKinds.Get, -2016775792)), (object)(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(images, @"config", PHP.Core.Operators.GetItemKinds.Get, -739161696), @"smallImgName", PHP.Core.Operators.GetItemKinds.Get, 314414716))))))
+					if (PHP.Library.PhpFile.Exists(PHP.Core.Convert.ObjectToString(PHP.Core.Operators.Concat(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(images, @"config", PHP.Core.Operators.GetItemKinds.Get, -739161696), @"thumbDir", PHP.Core.Operators.GetItemKinds.Get, -2016775792), PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(images, @"config", PHP.Core.Operators.GetItemKinds.Get, -739161696), @"smallImgName", PHP.Core.Operators.GetItemKinds.Get, 314414716)))))
 					{
-						path = PHP.Core.Operators.Concat((object)(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(images, @"config", PHP.Core.Operators.GetItemKinds.Get, -739161696), @"thumbDir", PHP.Core.Operators.GetItemKinds.Get, -2016775792)), (object)(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(images, @"config", PHP.Core.Operators.GetItemKinds.Get, -739161696), @"smallImgName", PHP.Core.Operators.GetItemKinds.Get, 314414716)));
+						path = PHP.Core.Operators.Concat(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(images, @"config", PHP.Core.Operators.GetItemKinds.Get, -739161696), @"thumbDir", PHP.Core.Operators.GetItemKinds.Get, -2016775792), PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(images, @"config", PHP.Core.Operators.GetItemKinds.Get, -739161696), @"smallImgName", PHP.Core.Operators.GetItemKinds.Get, 314414716));
 					}
 					else
 					{
-						if (PHP.Library.PhpFile.Exists(PHP.Core.Convert.ObjectToString(PHP.Core.Operators.Concat((object)(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(images, @"config", PHP.Core.Operators.GetItemKinds.Get, -739161696), @"picDir", PHP.Core.Operators.GetItemKinds.Get, -2051042536)), (object)(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(images, @"config", PHP.Core.Operators.GetItemKinds.Get, -739161696), @"orgImgName", PHP.Core.Operators.GetItemKinds.Get, 1527862276))))))
+						if (PHP.Library.PhpFile.Exists(PHP.Core.Convert.ObjectToString(PHP.Core.Operators.Concat(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(images, @"config", PHP.Core.Operators.GetItemKinds.Get, -739161696), @"picDir", PHP.Core.Operators.GetItemKinds.Get, -2051042536), PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(images, @"config", PHP.Core.Operators.GetItemKinds.Get, -739161696), @"orgImgName", PHP.Core.Operators.GetItemKinds.Get, 1527862276)))))
 						{
-							path = PHP.Core.Operators.Concat((object)(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(images, @"config", PHP.Core.Operators.GetItemKinds.Get, -739161696), @"picDir", PHP.Core.Operators.GetItemKinds.Get, -2051042536)), (object)(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(images, @"config", PHP.Core.Operators.GetItemKinds.Get, -739161696), @"orgImgName", PHP.Core.Operators.GetItemKinds.Get, 1527862276)));
+							path = PHP.Core.Operators.Concat(PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(images, @"config", PHP.Core.Operators.GetItemKinds.Get, -739161696), @"picDir", PHP.Core.Operators.GetItemKinds.Get, -2051042536), PHP.Core.Operators.GetItemExact(PHP.Core.Operators.GetItemExact(images, @"config", PHP.Core.Operators.GetItemKinds.Get, -739161696), @"orgImgName", PHP.Core.Operators.GetItemKinds.Get, 1527862276));
 						}
 					}
 				}

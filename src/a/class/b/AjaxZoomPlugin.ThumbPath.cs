@@ -22,13 +22,13 @@ namespace a.@class.b {
 			// Each gate below returns false and does nothing further. The gates are: zC must be
 			// strictly true, pyrTiles must be set, the edition must be "unlimited", and the
 			// licence check must pass.
-			if ( !Operators.StrictEquality(Operators.GetItemExact(Operators.GetItemExact(zoom, (object)("config"), Operators.GetItemKinds.Get, -739161696), (object)("zC"), Operators.GetItemKinds.Get, -838354986), true) ) {
+			if ( !Operators.StrictEquality(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "zC", Operators.GetItemKinds.Get, -838354986), true) ) {
 				result = false;
 			} else {
 				// Timing starts before the licence check and the file work, so the reported time
 				// covers both.
 				startTime = PhpDateTime.MicroTime(true);
-				if ( !Convert.ObjectToBoolean(Operators.GetItemExact(Operators.GetItemExact(zoom, (object)("config"), Operators.GetItemKinds.Get, -739161696), (object)("pyrTiles"), Operators.GetItemKinds.Get, -1433780150)) ) {
+				if ( !Convert.ObjectToBoolean(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "pyrTiles", Operators.GetItemKinds.Get, -1433780150)) ) {
 					result = false;
 				} else {
 					this.SetEdition(context, Operators.GetItemExact(Operators.GetItemExact(zoom, (object)("config"), Operators.GetItemKinds.Get, -739161696), (object)("licenceType"), Operators.GetItemKinds.Get, -894529934));
@@ -45,10 +45,10 @@ namespace a.@class.b {
 							if ( Convert.ObjectToBoolean(imageName) ) {
 								baseName = PhpVariable.Copy(this.GetTextBeforeLast(context, ".", imageName), CopyReason.ReturnedByCopy);
 							} else {
-								baseName = PhpVariable.Copy(this.GetTextBeforeLast(context, ".", Operators.GetItemExact(Operators.GetItemExact(zoom, (object)("config"), Operators.GetItemKinds.Get, -739161696), (object)("orgImgName"), Operators.GetItemKinds.Get, 1527862276)), CopyReason.ReturnedByCopy);
+								baseName = PhpVariable.Copy(this.GetTextBeforeLast(context, ".", Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "orgImgName", Operators.GetItemKinds.Get, 1527862276)), CopyReason.ReturnedByCopy);
 							}
-							tilesDir = PhpVariable.Copy(this.NormalizeSlashes(context, Operators.Concat(Operators.GetItemExact(Operators.GetItemExact(zoom, (object)("config"), Operators.GetItemKinds.Get, -739161696), (object)("pyrTilesDir"), Operators.GetItemKinds.Get, 1361566908), baseName), @"remove"), CopyReason.ReturnedByCopy);
-							picDir = PhpVariable.Copy(this.NormalizeSlashes(context, Operators.GetItemExact(Operators.GetItemExact(zoom, (object)("config"), Operators.GetItemKinds.Get, -739161696), (object)("picDir"), Operators.GetItemKinds.Get, -2051042536), @"remove"), CopyReason.ReturnedByCopy);
+							tilesDir = PhpVariable.Copy(this.NormalizeSlashes(context, Operators.Concat(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "pyrTilesDir", Operators.GetItemKinds.Get, 1361566908), baseName), @"remove"), CopyReason.ReturnedByCopy);
+							picDir = PhpVariable.Copy(this.NormalizeSlashes(context, Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "picDir", Operators.GetItemKinds.Get, -2051042536), @"remove"), CopyReason.ReturnedByCopy);
 							hasZip = false;
 							// The zip is looked for first in tilesDir and then in picDir. The name
 							// of the last path tried is what stays in zipFile.
@@ -64,7 +64,7 @@ namespace a.@class.b {
 							if ( PhpFile.Exists(Convert.ObjectToString(Operators.Concat(tilesDir, @"/uploading.txt"))) || PhpFile.Exists(Convert.ObjectToString(Operators.Concat(picDir, @"/uploading.txt"))) ) {
 								result = false;
 							} else {
-								dirMode = PhpVariable.Copy(this.FilterAllowedValue(context, Operators.GetItemExact(Operators.GetItemExact(zoom, (object)("config"), Operators.GetItemKinds.Get, -739161696), (object)("pyrChmod"), Operators.GetItemKinds.Get, 2138164825)), CopyReason.ReturnedByCopy);
+								dirMode = PhpVariable.Copy(this.FilterAllowedValue(context, Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "pyrChmod", Operators.GetItemKinds.Get, 2138164825)), CopyReason.ReturnedByCopy);
 								// The target folder only has to be writable when there is a zip to
 								// extract. The code creates it if needed, then tries chmod. If it
 								// is still not writable, it returns false.
@@ -125,7 +125,7 @@ namespace a.@class.b {
 										// 511, which is octal 0777.
 										this.chmodAllDir(context, Operators.Concat(tilesDir, @"/"), 511);
 									} else {
-										if ( Convert.ObjectToBoolean(Operators.GetItemExact(Operators.GetItemExact(zoom, (object)("config"), Operators.GetItemKinds.Get, -739161696), (object)("errors"), Operators.GetItemKinds.Get, 102879635)) ) {
+										if ( Convert.ObjectToBoolean(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "errors", Operators.GetItemKinds.Get, 102879635)) ) {
 											message = Operators.Concat(new object[] { @"The file ", zipFile, @" is not writable by PHP! Please change chmod" });
 											// If output holds a boolean, it is reset to an empty
 											// string so the script tags append to text rather than
@@ -139,7 +139,7 @@ namespace a.@class.b {
 										}
 									}
 								} else if ( PhpFile.Exists(Convert.ObjectToString(zipFile)) && !PhpFile.Exists(Convert.ObjectToString(Operators.Concat(tilesDir, @"/0-0-0.jpg"))) && !PhpFile.IsDirectory(Convert.ObjectToString(Operators.Concat(tilesDir, @"/TileGroup0"))) && !Convert.ObjectToBoolean(PhpStrings.Stristr(Convert.ObjectToString(context.GetConstantValue(@"PHP_OS", null)), @"linux") ?? (object)(false)) ) {
-									if ( Convert.ObjectToBoolean(Operators.GetItemExact(Operators.GetItemExact(zoom, (object)("config"), Operators.GetItemKinds.Get, -739161696), (object)("errors"), Operators.GetItemKinds.Get, 102879635)) ) {
+									if ( Convert.ObjectToBoolean(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "errors", Operators.GetItemKinds.Get, 102879635)) ) {
 										message = Operators.Concat(new object[] { @"Can not open a Zip file on ", context.GetConstantValue(@"PHP_OS", null), @" (not implemented). Please unzip all the contens of ", zipFile, @" into ", tilesDir });
 										if ( PhpVariables.IsBool(output) ) {
 											output = @"";
@@ -231,7 +231,7 @@ namespace a.@class.b {
 								}
 								// The success alert is added only when no error text was built,
 								// pyrDialog is on, and a 0-0-0.jpg tile exists after processing.
-								if ( Convert.ObjectToBoolean(output) == false && Convert.ObjectToBoolean(Operators.GetItemExact(Operators.GetItemExact(zoom, (object)("config"), Operators.GetItemKinds.Get, -739161696), (object)("pyrDialog"), Operators.GetItemKinds.Get, -860649224)) && PhpFile.Exists(Convert.ObjectToString(Operators.Concat(tilesDir, @"/0-0-0.jpg"))) ) {
+								if ( Convert.ObjectToBoolean(output) == false && Convert.ObjectToBoolean(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "pyrDialog", Operators.GetItemKinds.Get, -860649224)) && PhpFile.Exists(Convert.ObjectToString(Operators.Concat(tilesDir, @"/0-0-0.jpg"))) ) {
 									endTime = PhpDateTime.MicroTime(true);
 									// The number of decimals comes from a config field. A value of
 									// 2 gives the format "%.2f", so 1.2345 seconds shows as 1.23.
@@ -239,7 +239,7 @@ namespace a.@class.b {
 									message = Operators.Concat(new object[] { @"Image tiles must have been converted. Time needed: ", elapsed, @" seconds. " });
 									// The hint about tile size is appended whenever tileSize is
 									// anything other than 256.
-									if ( !PhpComparer.CompareEq(Operators.GetItemExact(Operators.GetItemExact(zoom, (object)("config"), Operators.GetItemKinds.Get, -739161696), (object)("tileSize"), Operators.GetItemKinds.Get, -308098975), 256) ) {
+									if ( !PhpComparer.CompareEq(Operators.GetItemExact(Operators.GetItemExact(zoom, "config", Operators.GetItemKinds.Get, -739161696), "tileSize", Operators.GetItemKinds.Get, -308098975), 256) ) {
 										message = Operators.Append(message, @"Please note that on default the tile size is set to 384 (px). If you are getting wrong picture by zooming set tileSize option in zoomConfigCustom.inc.php to 256 or set pyrAutoDetect option to true.");
 									}
 									if ( PhpVariables.IsBool(output) ) {

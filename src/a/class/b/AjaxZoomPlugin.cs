@@ -131,7 +131,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject
 	public object __get(PHP.Core.ScriptContext context, object name)
 	{
 		object result;
-		result = (bool)(false);
+		result = false;
 		return result;
 	}
 
@@ -149,7 +149,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject
 	public object __toString(PHP.Core.ScriptContext context)
 	{
 		object result;
-		result = (bool)(false);
+		result = false;
 		return result;
 	}
 
@@ -168,7 +168,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject
 	{
 		object result;
 		// Returns the version field as stored, without conversion.
-		result = (object)(PHP.Core.Operators.GetObjectFieldDirect(this, version, "def2af72f100c356273d46284f6fd1dfc08", TypeDesc, false));
+		result = PHP.Core.Operators.GetObjectFieldDirect(this, version, "def2af72f100c356273d46284f6fd1dfc08", TypeDesc, false);
 		return result;
 	}
 
@@ -216,7 +216,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject
 		haystack = PHP.Core.PhpVariable.Copy(haystack, PHP.Core.CopyReason.Assigned);
 		if ((PHP.Core.PhpVariable.IsEmpty(needles)) || !PHP.Core.Convert.ObjectToBoolean((haystack)))
 		{
-			result = (bool)(false);
+			result = false;
 			return result;
 		}
 		PHP.Core.IPhpEnumerable needleList = needles as PHP.Core.IPhpEnumerable;
@@ -232,12 +232,12 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject
 				// rest is exactly "0" counts as no match.
 				if ((PHP.Core.Convert.ObjectToBoolean((PHP.Library.PhpStrings.Strstr(PHP.Core.Convert.ObjectToString((haystack)), needle) as object ?? (object)false))))
 				{
-					result = (bool)(true);
+					result = true;
 					return result;
 				}
 			}
 		}
-		result = (bool)(false);
+		result = false;
 		return result;
 	}
 
@@ -262,7 +262,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject
 		haystack = PHP.Core.PhpVariable.Copy(haystack, PHP.Core.CopyReason.Assigned);
 		if ((PHP.Core.PhpVariable.IsEmpty(needles)) || !PHP.Core.Convert.ObjectToBoolean((haystack)))
 		{
-			result = (object)(false);
+			result = false;
 			return result;
 		}
 		PHP.Core.IPhpEnumerable needleList = needles as PHP.Core.IPhpEnumerable;
@@ -273,14 +273,14 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject
 			while (enumerator.MoveNext())
 			{
 				needle = enumerator.Value;
-				if ((PHP.Core.Convert.ObjectToBoolean((PHP.Library.PhpStrings.Strstr(PHP.Core.Convert.ObjectToString((needle)), (object)("/")) as object ?? (object)false))))
+				if ((PHP.Core.Convert.ObjectToBoolean((PHP.Library.PhpStrings.Strstr(PHP.Core.Convert.ObjectToString((needle)), "/") as object ?? (object)false))))
 				{
 					// The trial match against an empty subject only checks that the pattern
 					// compiles. Reporting is switched off so a malformed pattern raises no
 					// warning. It is switched back on right after, before the real match, so
 					// errors from that match are still reported.
 					context.DisableErrorReporting();
-					int patternCheck = PHP.Library.PerlRegExp.Match(needle, (object)(""));
+					int patternCheck = PHP.Library.PerlRegExp.Match(needle, "");
 					// Match returns -1 on a pattern error. It is mapped to false here so the
 					// strict comparison below tells an invalid pattern apart from a valid one that
 					// matched nothing (0).
@@ -296,7 +296,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject
 						// means the haystack matched.
 						if ((PHP.Core.Operators.StrictEquality(matched, 1)))
 						{
-							result = (object)(true);
+							result = true;
 							return result;
 						}
 					}
@@ -306,7 +306,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject
 						// searched literally.
 						if ((PHP.Core.Convert.ObjectToBoolean((PHP.Library.PhpStrings.Strstr(PHP.Core.Convert.ObjectToString((haystack)), needle) as object ?? (object)false))))
 						{
-							result = (object)(true);
+							result = true;
 							return result;
 						}
 					}
@@ -316,13 +316,13 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject
 					// Needles without "/" are never treated as patterns.
 					if ((PHP.Core.Convert.ObjectToBoolean((PHP.Library.PhpStrings.Strstr(PHP.Core.Convert.ObjectToString((haystack)), needle) as object ?? (object)false))))
 					{
-						result = (object)(true);
+						result = true;
 						return result;
 					}
 				}
 			}
 		}
-		result = (object)(false);
+		result = false;
 		return result;
 	}
 
@@ -345,7 +345,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject
 	{
 		object result;
 		path = PHP.Core.PhpVariable.Copy(path, PHP.Core.CopyReason.Assigned);
-		result = (object)(PHP.Library.PhpFile.Exists(PHP.Core.Convert.ObjectToString((path))));
+		result = PHP.Library.PhpFile.Exists(PHP.Core.Convert.ObjectToString((path)));
 		return result;
 	}
 
