@@ -63,8 +63,8 @@ public sealed class JsonDataTests : System.IDisposable
     {
         var other = f.New();
         var host = new stdClass(f.Ctx, null);
-        f.Az.SetHost(f.Ctx, host);
-        other.SetHost(f.Ctx, host);
+        f.Az.setAxZmH(f.Ctx, host);
+        other.setAxZmH(f.Ctx, host);
         f.Az.getJsonFileData(f.Ctx, Settings(false), "a.jpg", Arg.Default);
         f.Az.updateJsonFileData(f.Ctx, Settings(false), A("fileName", "a.jpg", "key", "zoom", "value", 7));
         Assert.Equal(7, other.getValueJsonFileData(f.Ctx, "a.jpg", "zoom"));

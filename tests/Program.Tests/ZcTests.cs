@@ -48,14 +48,14 @@ public sealed class ZcTests : System.IDisposable
         using (var zip = ZipFile.Open(pic + "shoe.zip", ZipArchiveMode.Create))
             foreach (var t in new[] { "0-0-0" }.Concat(Level1))
                 using (var w = new StreamWriter(zip.CreateEntry("TileGroup0/" + t + ".jpg").Open())) w.Write(t);
-        AssertRenumbered(f.Az.ResolveThumbPath(f.Ctx, Config(), ""));
+        AssertRenumbered(f.Az.zC(f.Ctx, Config(), ""));
     }
 
     [Fact]
     public void ZcFlattensTileGroupFolders()
     {
         Groups();
-        AssertRenumbered(f.Az.ResolveThumbPath(f.Ctx, Config(), "shoe.png"));
+        AssertRenumbered(f.Az.zC(f.Ctx, Config(), "shoe.png"));
     }
 
     [Theory]
@@ -66,7 +66,7 @@ public sealed class ZcTests : System.IDisposable
     public void ZcDoesNothingUnlessEveryGatePasses(object zC, bool pyrTiles, string type, string key)
     {
         Groups();
-        Assert.Equal(false, f.Az.ResolveThumbPath(f.Ctx, Config(zC, pyrTiles, type, key), ""));
+        Assert.Equal(false, f.Az.zC(f.Ctx, Config(zC, pyrTiles, type, key), ""));
         Assert.True(File.Exists(tiles + "TileGroup0/0-0-0.jpg"));
     }
 
@@ -80,7 +80,7 @@ public sealed class ZcTests : System.IDisposable
             Groups();
             File.WriteAllText(pic + "uploading.txt", "");
         }
-        Assert.Equal(false, f.Az.ResolveThumbPath(f.Ctx, Config(), ""));
+        Assert.Equal(false, f.Az.zC(f.Ctx, Config(), ""));
         Assert.Equal(uploading, File.Exists(tiles + "TileGroup0/0-0-0.jpg"));
     }
 }

@@ -300,7 +300,6 @@ public sealed partial class AjaxZoomPlugin : PhpObject
         data.SetArrayItemExact("map", new PhpArray(0, 0), 227881117);
         data.SetArrayItemExact("tiles", false, 452223601);
         data.InplaceCopyOnReturn = true;
-        object result = data;
-        return result;
+        return data;
     }
 }

@@ -311,7 +311,7 @@ namespace a.@class.b
 		#region zC
 
 		[System.Runtime.CompilerServices.SpecialName]
-		public static object ResolveThumbPath(object instance, PHP.Core.PhpStack stack)
+		public static object zC(object instance, PHP.Core.PhpStack stack)
 		{
 			stack.CalleeName = "zC";
 			AjaxZoomPlugin @this = (AjaxZoomPlugin)instance;
@@ -320,7 +320,7 @@ namespace a.@class.b
 			object /*similar*/ similar = stack.PeekValue(2);
 			stack.RemoveFrame();
 			// return directly -> performance
-			return @this.ResolveThumbPath(ctx, imgPath, similar);
+			return @this.zC(ctx, imgPath, similar);
 		}
 		#endregion
 		#endregion

@@ -130,9 +130,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	public object __get(PHP.Core.ScriptContext context, object name)
 	{
-		object result;
-		result = false;
-		return result;
+		return false;
 	}
 
 	[SpecialName]
@@ -148,9 +146,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	public object __toString(PHP.Core.ScriptContext context)
 	{
-		object result;
-		result = false;
-		return result;
+		return false;
 	}
 
 	[SpecialName]
@@ -166,14 +162,12 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	public object getVersion(PHP.Core.ScriptContext context)
 	{
-		object result;
 		// Returns the version field as stored, without conversion.
-		result = PHP.Core.Operators.GetObjectFieldDirect(this, version, "def2af72f100c356273d46284f6fd1dfc08", TypeDesc, false);
-		return result;
+		return PHP.Core.Operators.GetObjectFieldDirect(this, version, "def2af72f100c356273d46284f6fd1dfc08", TypeDesc, false);
 	}
 
 	[SpecialName]
-	public static object SetHost(object instance, PHP.Core.PhpStack stack)
+	public static object setAxZmH(object instance, PHP.Core.PhpStack stack)
 	{
 		stack.CalleeName = "setAxZmH";
 		AjaxZoomPlugin plugin = (AjaxZoomPlugin)instance;
@@ -182,11 +176,11 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject
 		// Arguments are read from the frame before RemoveFrame, which discards them; PeekValue
 		// indexes start at 1.
 		stack.RemoveFrame();
-		return plugin.SetHost(context, host);
+		return plugin.setAxZmH(context, host);
 	}
 
 	[EditorBrowsable(EditorBrowsableState.Never)]
-	public object SetHost(PHP.Core.ScriptContext context, object host)
+	public object setAxZmH(PHP.Core.ScriptContext context, object host)
 	{
 		// Both copies keep value semantics: later changes to the caller's variable do not reach
 		// the stored axZmH field.

@@ -11,7 +11,7 @@ namespace a.@class.b {
 	public sealed partial class AjaxZoomPlugin : PhpObject {
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		public object ResolveThumbPath(ScriptContext context, object zoom, object imageName) {
+		public object zC(ScriptContext context, object zoom, object imageName) {
 			object output = default(object);
 			// Arguments are copied to keep PHP pass-by-value semantics, so changes made here never
 			// reach the caller's arrays.
