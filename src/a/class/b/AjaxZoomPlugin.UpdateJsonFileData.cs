@@ -35,7 +35,6 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 		defaults.SetArrayItemExact("unset", false, 1651263776);
 		defaults.SetArrayItemExact("keyUnset", false, 1600011841);
 		defaults.SetArrayItemExact("save", false, -1859589047);
-		object options = defaults;
 		object settings = new PHP.Core.PhpArray(0, 0);
 		object optionKey, defaultValue, fileName, key, value, isArr, unset, keyUnset, save, valueIsArray, previousData, valueKey;
 		// An empty or falsy inputData stops before any file is touched.
@@ -43,7 +42,7 @@ public sealed partial class AjaxZoomPlugin : PHP.Core.PhpObject {
 		{
 			return false;
 		}
-		PHP.Core.IPhpEnumerable enumerable = options as PHP.Core.IPhpEnumerable;
+		PHP.Core.IPhpEnumerable enumerable = defaults as PHP.Core.IPhpEnumerable;
 		if (enumerable == null)
 		{
 			PHP.Core.PhpException.InvalidForeachArgument();
