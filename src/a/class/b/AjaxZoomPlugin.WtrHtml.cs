@@ -20,11 +20,11 @@ public sealed partial class AjaxZoomPlugin : PhpObject	{
 		#region wtrHtml
 
 	[System.Runtime.CompilerServices.SpecialName]public static object wtrHtml(object instance, PhpStack stack) {
-		stack.CalleeName = "wtrHtml";AjaxZoomPlugin class_instance = (AjaxZoomPlugin)instance;
-		ScriptContext file_context = stack.Context;object options = stack.PeekValue(1);
+		stack.CalleeName = "wtrHtml";AjaxZoomPlugin plugin = (AjaxZoomPlugin)instance;
+		ScriptContext context = stack.Context;object options = stack.PeekValue(1);
 		object returnScript = stack.PeekValueOptional(2);
 		stack.RemoveFrame();
-		return class_instance.wtrHtml(file_context, options, returnScript);
+		return plugin.wtrHtml(context, options, returnScript);
 		}
 	/// <summary>
 	/// Declaration of a.@class.b.AjaxZoomPlugin.wtrHtml
@@ -306,12 +306,12 @@ return html;
 		#region zoomReturnCrop
 
 	[System.Runtime.CompilerServices.SpecialName]public static object zoomReturnCrop(object instance, PhpStack stack) {
-		stack.CalleeName = "zoomReturnCrop";AjaxZoomPlugin class_instance = (AjaxZoomPlugin)instance;
-		ScriptContext file_context = stack.Context;object px = stack.PeekValue(1);
+		stack.CalleeName = "zoomReturnCrop";AjaxZoomPlugin plugin = (AjaxZoomPlugin)instance;
+		ScriptContext context = stack.Context;object zoom = stack.PeekValue(1);
 int remaining_args = stack.MakeArgsAware(1);
-		object __result=class_instance.zoomReturnCrop(file_context,px);
+		object result=plugin.zoomReturnCrop(context,zoom);
 		stack.RemoveArgsAwareFrame(remaining_args);
-		return __result;
+		return result;
 		}
 
 		#endregion
